@@ -1,0 +1,6 @@
+namespace Faster.GameBLL
+{
+    public class ZombieBaike
+    {
+    }
+}
