@@ -5,6 +5,7 @@ using Faster.Entity;
 using Faster.GameUtility;
 using FluorineFx;
 using FluorineFx.IO;
+using AMFMessage = FluorineFx.IO.AMFMessage;
 
 namespace Faster.GameBLL
 {

@@ -4,8 +4,6 @@ using System.Collections;
 using Faster.GameUtility;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Briberia.CommonLibrary;
-using Faster.ASBLL;
 using Faster.Entity;
 
 namespace Faster.GameBLL
@@ -45,7 +43,7 @@ namespace Faster.GameBLL
             // Posts api.arena.getArenaList with an empty argument array. With no reply or no body,
             // the list comes back empty and User is left unchanged.
             List<UserInfo> list = new List<UserInfo>();
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.getArenaList", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 0);
             data.AddBody(body);
@@ -177,7 +175,7 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public string Challenge(UserInfo other)
         {
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.challenge", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, other.UserID.ToString());
@@ -254,7 +252,7 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public List<PropsInfo> GetChallengeLottery(string key)
         {
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.reward.lottery", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.String, key);
@@ -296,7 +294,7 @@ namespace Faster.GameBLL
         public List<UserInfo> GetArenaListEx()
         {
             List<UserInfo> list = new List<UserInfo>();
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.getArenaList", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 0);
             data.AddBody(body);
@@ -364,7 +362,7 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public string ChallengeEx(UserInfo other)
         {
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.challenge", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, other.UserID.ToString());
@@ -439,7 +437,7 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public List<PropsInfo> GetChallengeLotteryEx(string key)
         {
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.reward.lottery", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.String, key);
@@ -488,7 +486,7 @@ namespace Faster.GameBLL
         public bool CanGetGift()
         {
             bool result = false;
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.getAwardWeekInfo", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 0);
             data.AddBody(body);
@@ -549,7 +547,7 @@ namespace Faster.GameBLL
         public bool GetGift()
         {
             bool result = false;
-            AMFPostData data = new AMFPostData(AMFType.AMF3);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.arena.awardWeek", "/1");
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 0);
             data.AddBody(body);

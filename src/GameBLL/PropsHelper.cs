@@ -4,6 +4,7 @@ namespace Faster.GameBLL
     using Faster.GameUtility;
     using FluorineFx;
     using FluorineFx.IO;
+    using AMFMessage = FluorineFx.IO.AMFMessage;
     using System;
     using System.Collections.Generic;
 

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Faster.GameUtility;
 using FluorineFx.IO;
+using AMFMessage = FluorineFx.IO.AMFMessage;
 using Faster.Entity;
 using FluorineFx;
-using FluorineFx.AMF3;
 namespace Faster.GameBLL
 {
     /// <summary>

@@ -22,10 +22,10 @@ namespace Faster.GameBLL
         /// </summary>
         public List<TerritoryInfo> GetTerritory(long ownerID)
         {
-            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3);
-            amfDataBody.AddTargetAndResponse("api.territory.getTerritory");
+            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3, 0, 1);
+            amfDataBody.AddTargetAndResponse("api.territory.getTerritory", "/1");
 
-            AMFPostDataBody body = new AMFPostDataBody(DataType.Array);
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, ownerID.ToString());
             amfDataBody.AddBody(body);
             byte[] data = amfDataBody.Message.ToArray();
@@ -154,10 +154,10 @@ namespace Faster.GameBLL
         /// </summary>
         public ExecuteResult GetAward(long ownerID)
         {
-            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3);
-            amfDataBody.AddTargetAndResponse("api.territory.getAward");
+            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3, 0, 1);
+            amfDataBody.AddTargetAndResponse("api.territory.getAward", "/1");
 
-            AMFPostDataBody body = new AMFPostDataBody(DataType.Array);
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, ownerID.ToString());
             amfDataBody.AddBody(body);
 
@@ -200,10 +200,10 @@ namespace Faster.GameBLL
         /// </summary>
         public bool Free(long ownerID)
         {
-            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3);
-            amfDataBody.AddTargetAndResponse("api.territory.quit");
+            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3, 0, 1);
+            amfDataBody.AddTargetAndResponse("api.territory.quit", "/1");
 
-            AMFPostDataBody body = new AMFPostDataBody(DataType.Array);
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, ownerID.ToString());
             amfDataBody.AddBody(body);
 
@@ -232,8 +232,8 @@ namespace Faster.GameBLL
         public ExecuteResult DoHelp(List<PlantInfo> plants, TerritoryInfo territory)
         {
             ExecuteResult result = new ExecuteResult();
-            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3);
-            amfDataBody.AddTargetAndResponse("api.territory.challenge");
+            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3, 0, 1);
+            amfDataBody.AddTargetAndResponse("api.territory.challenge", "/1");
 
             // Four arguments: owner ID, the plant ID array, and two numeric flags.
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 4);
@@ -302,8 +302,8 @@ namespace Faster.GameBLL
         public ExecuteResult DoZL(List<PlantInfo> plants, TerritoryInfo territory)
         {
             ExecuteResult result = new ExecuteResult();
-            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3);
-            amfDataBody.AddTargetAndResponse("api.territory.challenge");
+            AMFPostData amfDataBody = new AMFPostData(AMFType.AMF3, 0, 1);
+            amfDataBody.AddTargetAndResponse("api.territory.challenge", "/1");
 
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 4);
             body.AddData(DataType.Number, territory.OwnerID.ToString());

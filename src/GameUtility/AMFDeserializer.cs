@@ -12,7 +12,7 @@ namespace Faster.GameUtility
 	/// </summary>
 	public class AMFDeserializer : BinaryReader
 	{
-		internal static readonly DateTime epoch = new DateTime(1970, 1, 1);
+		internal static readonly DateTime BaseDate = new DateTime(1970, 1, 1);
 		static List<IReconstitutor> reconstitutorCache;
 		
 		static AMFDeserializer()
@@ -137,7 +137,7 @@ namespace Faster.GameUtility
 		private DateTime ReadDate()
 		{
 			double val = ReadDouble();
-			DateTime dt = epoch.AddMilliseconds(val);
+			DateTime dt = BaseDate.AddMilliseconds(val);
 
 			// this contains a timezone field, but its syntax is undefined, so we'll just ignore it
 			// twiddle the 2 bytes it is contained in

@@ -40,7 +40,7 @@ namespace Faster.WinPvZ
         /// </summary>
         private void frmGoodsCount_Load(object sender, EventArgs e)
         {
-            this.LoadGoods(GoodsFromType.All);
+            this.LoadGoods(GoodsFromType.Total);
         }
 
         private void LoadGoods(GoodsFromType fromType)
@@ -103,7 +103,7 @@ namespace Faster.WinPvZ
 
         private void radioButtonAll_CheckedChanged(object sender, EventArgs e)
         {
-            this.LoadGoods(GoodsFromType.All);
+            this.LoadGoods(GoodsFromType.Total);
         }
 
         private void btnClear_Click(object sender, EventArgs e)

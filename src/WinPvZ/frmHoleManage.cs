@@ -22,12 +22,12 @@ namespace Faster.WinPvZ
         /// <summary>
         /// 狼群好友
         /// </summary>
-        public System.Collections.Generic.List<Entity.UserInfo> RelationUsers { get; set; }
+        public System.Collections.Generic.List<Faster.Entity.UserInfo> RelationUsers { get; set; }
 
         /// <summary>
         /// 洞口类型
         /// </summary>
-        public Entity.HoleType SelectType { get; set; }
+        public Faster.Entity.HoleType SelectType { get; set; }
 
         #region 事件处理
 
@@ -137,7 +137,7 @@ namespace Faster.WinPvZ
             Faster.GameBLL.HoleHelper helper = new HoleHelper();
             helper.User = frm.SelectedUser;
 
-            Faster.Entity.FriendInfo builder = new Entity.FriendInfo();
+            Faster.Entity.FriendInfo builder = new Faster.Entity.FriendInfo();
             builder.FriendID = this.User.UserID;
             builder.FriendName = this.User.UserName;
 

@@ -79,4 +79,29 @@ namespace Faster.WinPvZ.Entity
             return string.Format("{0}({1})", this.Name, this.ID);
         }
     }
+
+    /// <summary>
+    /// 宝石副本设置类
+    /// </summary>
+    public class StoneSetting
+    {
+        public StoneSetting()
+        {
+            this.CaveSetting = new List<StoneCaveSetting>();
+        }
+
+        public List<StoneCaveSetting> CaveSetting { get; set; }
+        public bool EnableTotalTimes { get; set; }
+        public int TotalTimes { get; set; }
+        public int TodayChallengeTimes { get; set; }
+        public bool AutoUseBook { get; set; }
+
+        /// <summary>
+        /// 移除洞设置
+        /// </summary>
+        public void RemoveCaveSetting(int id)
+        {
+            this.CaveSetting.Remove(this.CaveSetting.Find(cave => cave.ID == id));
+        }
+    }
 }

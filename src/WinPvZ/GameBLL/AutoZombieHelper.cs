@@ -6,6 +6,7 @@ using Faster.GameBLL;
 using Faster.GameUtility;
 using FluorineFx;
 using FluorineFx.IO;
+using AMFMessage = FluorineFx.IO.AMFMessage;
 
 namespace Faster.WinPvZ.GameBLL
 {

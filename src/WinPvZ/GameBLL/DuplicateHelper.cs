@@ -6,6 +6,7 @@ using Faster.GameUtility;
 using Faster.GameBLL;
 using FluorineFx;
 using FluorineFx.IO;
+using AMFMessage = FluorineFx.IO.AMFMessage;
 
 namespace Faster.WinPvZ.GameBLL
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace Faster.GameUtility
 {
-    class ErrorInfo
+    class ErrorMessage
     {
         private string _level;
 
@@ -34,7 +34,7 @@ namespace Faster.GameUtility
         {
             get { return _level; }
         }
-        internal ErrorInfo(Exception exception)
+        internal ErrorMessage(Exception exception)
         {
             _level = "error";
             _code = "SERVER.PROCESSING";
