@@ -121,15 +121,12 @@ namespace Faster.WinPvZ
             int deleteNum = 0;
             foreach (long id in selectIDs)
             {
-                // DeleteFriend and RemoveFriend take int, so this cast keeps only the low 32 bits
-                // of the ID.
-                int friendID = (int)id;
-                if (helper.DeleteFriend(friendID))
+                if (helper.DeleteFriend(id))
                 {
                     deleteNum++;
                     // The friend is dropped locally only after the server call succeeds, so the
                     // refreshed list keeps any friend that failed.
-                    User.RemoveFriend(friendID);
+                    User.RemoveFriend(id);
                 }
                 // This runs on the UI thread, so 20 selected friends freeze the window for at
                 // least one second.

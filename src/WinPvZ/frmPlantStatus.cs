@@ -532,18 +532,18 @@ namespace Faster.WinPvZ
 			plantInfo.PlantID = this.SelectPlantID;
 			plantInfo.PlantName = this.SelectPlantName;
 			plantInfo.PlantQuality = this.SelectPlantQualityName;
-			int num2 = 1;
+			int num2 = 0;
 			bool flag = false;
 			try
 			{
 				while (num2 < num)
 				{
+					num2++;
 					if (holeHelper.QualityUp(plantInfo))
 					{
 						flag = true;
 						break;
 					}
-					num2++;
 				}
 			}
 			catch (Exception ex)
@@ -655,12 +655,13 @@ namespace Faster.WinPvZ
 			plantInfo.PlantID = this.SelectPlantID;
 			plantInfo.PlantName = this.SelectPlantName;
 			plantInfo.PlantQuality = this.SelectPlantQualityName;
-			int num3 = 1;
+			int num3 = 0;
 			bool flag = false;
 			try
 			{
 				while (num3 < num2)
 				{
+					num3++;
 					// Only reaching exactly the chosen tier ends the loop. A rise to some other
 					// tier keeps using books.
 					if (holeHelper.QualityUp(plantInfo) && plantInfo.PlantQuality == text)
@@ -668,7 +669,6 @@ namespace Faster.WinPvZ
 						flag = true;
 						break;
 					}
-					num3++;
 				}
 			}
 			catch (Exception ex)

@@ -46,15 +46,23 @@ namespace Faster.WinPvZ
             this.txtClearyLogDays.Text = clearDays.ToString();
         }
 
+        /// <summary>
+        /// Both settings are written into the program's config file and read back at once.
+        /// </summary>
         private void frmSysSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ConfigurationManager.AppSettings["EnableHotKey"] = this.checkBoxHotKey.Checked ? "1" : "0";
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("EnableHotKey");
+            config.AppSettings.Settings.Add("EnableHotKey", this.checkBoxHotKey.Checked ? "1" : "0");
             string clearDays = "0";
             if(this.ckbClearLog.Checked)
             {
                 clearDays = this.txtClearyLogDays.Text;
             }
-            ConfigurationManager.AppSettings["ClearLogDays"] = clearDays;
+            config.AppSettings.Settings.Remove("ClearLogDays");
+            config.AppSettings.Settings.Add("ClearLogDays", clearDays);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         protected override void Dispose(bool disposing)

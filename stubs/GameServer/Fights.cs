@@ -147,7 +147,7 @@ namespace GameServer
                     return cave == null ? Error("没有这个副本") : O("cave_id", cave.Id, "name", cave.Name);
                 case "api.fuben.challenge":
                     cave = World.Caves.FirstOrDefault(c => c.Id == id);
-                    if (cave == null || cave.Status != 1 || a.FubenTimes <= 0) return Error("挑战次数不足");
+                    if (cave == null || cave.Status < 4 || a.FubenTimes <= 0) return Error("挑战次数不足");
                     a.FubenTimes--;
                     return Win(a, Fight(Team(a, args.Length > 1 ? args[1] : null), cave.Hp, cave.Attack), cave.Loot);
                 case "api.serverbattle.ruleDescription":

@@ -117,10 +117,10 @@ namespace GameServer
                 "<item id=\"{0}\" name=\"{1}\" grade=\"{2}\" face=\"/face/{0}.png\"/>", f.Id, X(f.Name), f.Level)));
         }
 
-        /// <summary>Seconds until the plant can be harvested: its type's photosynthesis time since it was planted.</summary>
+        /// <summary>Seconds until the plant can be harvested: its type's photosynthesis time (minutes) since it was planted.</summary>
         private double LeftSeconds(Plant p)
         {
-            return World.Type(p.Pid).Time - (DateTime.Now - p.PlantedAt).TotalSeconds;
+            return World.Type(p.Pid).Time * 60 - (DateTime.Now - p.PlantedAt).TotalSeconds;
         }
 
         private string Garden(Account viewer, long id)

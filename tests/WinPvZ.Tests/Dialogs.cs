@@ -7,20 +7,58 @@ using System.Windows.Forms;
 namespace WinPvZ.Tests
 {
     /// <summary>
-    /// Runs a form's action and answers the message boxes it shows (Mono's MessageBoxForm), returning their texts.
+    /// Drives the program's modal dialogs as a user would: runs an action, and while it runs, acts on each dialog
+    /// it opens (in the order given) and answers its message boxes (Mono's MessageBoxForm), keeping their texts.
     /// </summary>
-    static class Dialogs
+    class Dialogs
     {
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
+        private readonly List<KeyValuePair<Type, Action<Form>>> steps = new List<KeyValuePair<Type, Action<Form>>>();
+        private readonly HashSet<Form> seen = new HashSet<Form>();
+        private readonly List<Exception> failures = new List<Exception>();
+
+        public DialogResult Reply = DialogResult.OK;
+
+        public readonly List<string> Messages = new List<string>();
+
+        /// <summary>The next dialog of type T that opens gets this step, run from its message loop.</summary>
+        public Dialogs On<T>(Action<T> step) where T : Form
         {
-            List<string> texts = new List<string>();
+            steps.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => step((T)f)));
+            return this;
+        }
+
+        public List<string> Run(Action action)
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
                 {
-                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.DialogResult = answer;
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        seen.Add(form);
+                        Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                        form.DialogResult = Reply;
+                    }
+                    else if (steps.Count > 0 && steps[0].Key == form.GetType())
+                    {
+                        seen.Add(form);
+                        Action<Form> step = steps[0].Value;
+                        steps.RemoveAt(0);
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                step(form);
+                            }
+                            catch (Exception failure)
+                            {
+                                // A failed step closes its dialog, so the action returns and the test fails with it.
+                                failures.Add(failure);
+                                form.Close();
+                            }
+                        }));
+                    }
                 }
             };
             timer.Start();
@@ -32,12 +70,26 @@ namespace WinPvZ.Tests
             {
                 timer.Dispose();
             }
-            return texts;
+            if (failures.Count > 0)
+            {
+                throw new AggregateException(failures);
+            }
+            return Messages;
+        }
+
+        public static List<string> Answer(Action action, DialogResult reply = DialogResult.OK)
+        {
+            return new Dialogs { Reply = reply }.Run(action);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
         }
     }
 }

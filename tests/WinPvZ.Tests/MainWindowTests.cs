@@ -1,0 +1,102 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Faster.Entity;
+using Faster.WinPvZ;
+using Xunit;
+
+namespace WinPvZ.Tests
+{
+    public class MainWindowTests
+    {
+        public const string Address = GameWorld.Domain + "/pvz/index.php/default/user/sig/0a1b2c?1234567123456";
+
+        /// <summary>A main window as the program starts it, with the accounts kept beside the program.</summary>
+        public static frmMain Open()
+        {
+            frmMain main = new frmMain();
+            main.Show();
+            return main;
+        }
+
+        /// <summary>A fresh start with the world's Tester added and selected.</summary>
+        public static frmMain OpenWithTester()
+        {
+            GameWorld.Reset();
+            if (Directory.Exists(frmMain.UserFolder))
+            {
+                Directory.Delete(frmMain.UserFolder, true);
+            }
+            frmMain main = Open();
+            Add(main, GameWorld.Tester);
+            Dialogs.Find<ListBox>(main, "listUsers").SelectedIndex = 0;
+            return main;
+        }
+
+        public static System.Collections.Generic.List<string> Add(frmMain main, string cookies)
+        {
+            Dialogs.Find<TextBox>(main, "txtUrl").Text = Address;
+            Dialogs.Find<TextBox>(main, "txtCookies").Text = cookies;
+            return Dialogs.Answer(() => Dialogs.Click(main, "btnAdd"));
+        }
+
+        public static UserInfo Selected(frmMain main)
+        {
+            return (UserInfo)Dialogs.Find<ListBox>(main, "listUsers").SelectedItem;
+        }
+
+        public static void Menu(frmMain main, string name)
+        {
+            Dialogs.Find<MenuStrip>(main, "menuMain").Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
+                .Single(item => item.Name == name).PerformClick();
+        }
+
+        [Fact]
+        public void AddsAnAccountOnceAndRefusesAWrongCookie()
+        {
+            using (frmMain main = OpenWithTester())
+            {
+                ListBox list = Dialogs.Find<ListBox>(main, "listUsers");
+                Assert.Equal(new[] { "Tester(35)" }, list.Items.Cast<object>().Select(u => u.ToString()));
+                Assert.Equal(new[] { "登陆超时,cookies无效或已过期!" }, Add(main, "PHPSESSID=expired"));
+                Assert.Equal(new[] { "该帐号已经添加过了!" }, Add(main, GameWorld.Tester));
+                Assert.Equal(1, list.Items.Count);
+                Assert.Equal(5000, Selected(main).Money);
+            }
+        }
+
+        [Fact]
+        public void AccountsAndTheirSettingsComeBackAfterARestart()
+        {
+            using (frmMain main = OpenWithTester())
+            {
+                Add(main, GameWorld.Friend);
+                new Dialogs().On<frmSetting>(form =>
+                {
+                    Dialogs.Find<CheckBox>(form, "ckbAutoWatering").Checked = false;
+                    Dialogs.Find<CheckBox>(form, "ckbAutoZombie").Checked = true;
+                    Dialogs.Find<CheckedListBox>(form, "listFriends").SetItemChecked(0, true);
+                    Dialogs.Click(form, "btnOK");
+                }).Run(() => Menu(main, "mnuSetting"));
+                main.Close();
+            }
+            using (frmMain main = Open())
+            {
+                ListBox list = Dialogs.Find<ListBox>(main, "listUsers");
+                Assert.Equal(new[] { "Friend(28)", "Tester(35)" }, list.Items.Cast<object>().Select(u => u.ToString()).OrderBy(n => n));
+                list.SelectedItem = list.Items.Cast<UserInfo>().Single(u => u.UserID == 10001);
+                UserInfo tester = Selected(main);
+                Assert.Equal(GameWorld.Tester, tester.Cookies);
+                Assert.False(tester.Settings.AutoWatering);
+                Assert.True(tester.Settings.AutoZombie);
+                Assert.Equal(-1, tester.Settings.PlantingFriends.Single().FriendID);
+                Dialogs.Answer(() => Dialogs.Click(main, "btnRemove"), DialogResult.Yes);
+                main.Close();
+            }
+            using (frmMain main = Open())
+            {
+                Assert.Equal(new[] { "Friend(28)" }, Dialogs.Find<ListBox>(main, "listUsers").Items.Cast<object>().Select(u => u.ToString()));
+            }
+        }
+    }
+}
