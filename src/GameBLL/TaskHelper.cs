@@ -178,7 +178,7 @@ namespace Faster.GameBLL
         public string GetVipAward2()
         {
             string str = "";
-            VipAwardInfo vip = GetVipInfo();
+            VipAwardInfo vip = GetVipInfo2();
             // An empty string is returned both when the account is not VIP and when nothing was
             // gained.
             if (!vip.IsVip)
@@ -261,6 +261,7 @@ namespace Faster.GameBLL
                     // This response is an array of objects keyed by "amount" and "tool_id", not
                     // the id/count pairs used by getVipRewards.
                     object[] vips = message.Bodies[0].Content as object[];
+                    viptemp.Awards = new List<PropsInfo>();
                     foreach (object _vip in vips)
                     {
                         ASObject asobj = _vip as ASObject;

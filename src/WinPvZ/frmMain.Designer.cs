@@ -27,6 +27,9 @@ namespace Faster.WinPvZ
         private System.Windows.Forms.Button btnRemove;
         private System.Windows.Forms.ListBox listUsers;
         private System.Windows.Forms.TextBox txtLog;
+        private System.Windows.Forms.Button btnStart;
+        private System.Windows.Forms.Button btnStop;
+        private System.Windows.Forms.Label labCounter;
 
         protected override void Dispose(bool disposing)
         {
@@ -63,6 +66,9 @@ namespace Faster.WinPvZ
             this.btnRemove = new System.Windows.Forms.Button();
             this.listUsers = new System.Windows.Forms.ListBox();
             this.txtLog = new System.Windows.Forms.TextBox();
+            this.btnStart = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
+            this.labCounter = new System.Windows.Forms.Label();
             this.menuMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -233,8 +239,37 @@ namespace Faster.WinPvZ
             // 
             this.listUsers.Location = new System.Drawing.Point(12, 92);
             this.listUsers.Name = "listUsers";
-            this.listUsers.Size = new System.Drawing.Size(200, 400);
+            this.listUsers.Size = new System.Drawing.Size(200, 360);
             this.listUsers.TabIndex = 7;
+            this.listUsers.SelectedIndexChanged += new System.EventHandler(this.listUsers_SelectedIndexChanged);
+            // 
+            // labCounter
+            // 
+            this.labCounter.Location = new System.Drawing.Point(12, 458);
+            this.labCounter.Name = "labCounter";
+            this.labCounter.Size = new System.Drawing.Size(200, 54);
+            this.labCounter.TabIndex = 9;
+            // 
+            // btnStart
+            // 
+            this.btnStart.Location = new System.Drawing.Point(12, 520);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(95, 28);
+            this.btnStart.TabIndex = 10;
+            this.btnStart.Text = "开始";
+            this.btnStart.UseVisualStyleBackColor = true;
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            // 
+            // btnStop
+            // 
+            this.btnStop.Enabled = false;
+            this.btnStop.Location = new System.Drawing.Point(117, 520);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(95, 28);
+            this.btnStop.TabIndex = 11;
+            this.btnStop.Text = "停止";
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
             // 
             // txtLog
             // 
@@ -251,6 +286,9 @@ namespace Faster.WinPvZ
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 560);
+            this.Controls.Add(this.btnStop);
+            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.labCounter);
             this.Controls.Add(this.txtLog);
             this.Controls.Add(this.listUsers);
             this.Controls.Add(this.btnRemove);

@@ -1,10 +1,12 @@
 using Faster.Entity;
 using Faster.GameBLL;
+using Faster.WinPvZ.GameBLL;
 using Faster.WinPvZ.GameUtility;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
@@ -21,9 +23,23 @@ namespace Faster.WinPvZ
 
         private KeyHook keyHook;
 
+        private Thread runThread;
+
+        private readonly ManualResetEvent stopEvent = new ManualResetEvent(false);
+
+        private DateTime logDay = DateTime.MinValue;
+
         public frmMain()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// 运行日志所在的目录,每天一个文件
+        /// </summary>
+        public static string LogFolder
+        {
+            get { return Path.Combine(Application.StartupPath, "Log"); }
         }
 
         /// <summary>
@@ -97,6 +113,7 @@ namespace Faster.WinPvZ
                 users.Add(user);
                 listUsers.Items.Add(user);
             }
+            ClearLogs();
             if (ConfigurationManager.AppSettings["EnableHotKey"] == "1")
             {
                 keyHook = new KeyHook();
@@ -118,7 +135,8 @@ namespace Faster.WinPvZ
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            foreach (UserInfo user in users)
+            stopEvent.Set();
+            foreach (UserInfo user in users.ToArray())
             {
                 SaveUser(user);
             }
@@ -129,16 +147,156 @@ namespace Faster.WinPvZ
         }
 
         /// <summary>
-        /// 写日志
+        /// 写日志: 显示在窗口里,也写到当天的日志文件
         /// </summary>
         public void WriteLog(string log)
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action<string>(WriteLog), log);
+                try
+                {
+                    this.BeginInvoke(new Action<string>(WriteLog), log);
+                }
+                catch (InvalidOperationException)
+                {
+                }
                 return;
             }
-            this.txtLog.AppendText(DateTime.Now.ToString("HH:mm:ss") + " " + log + Environment.NewLine);
+            DateTime now = DateTime.Now;
+            string line = now.ToString("HH:mm:ss") + " " + log + Environment.NewLine;
+            this.txtLog.AppendText(line);
+            if (logDay != now.Date)
+            {
+                logDay = now.Date;
+                ClearLogs();
+            }
+            Directory.CreateDirectory(LogFolder);
+            File.AppendAllText(Path.Combine(LogFolder, now.ToString("yyyy-MM-dd") + ".txt"), line);
+        }
+
+        /// <summary>
+        /// 删除超过ClearLogDays天的日志文件,0表示全部保留
+        /// </summary>
+        private static void ClearLogs()
+        {
+            int days = Utility.ToInt32(ConfigurationManager.AppSettings["ClearLogDays"], 0);
+            if (days <= 0 || !Directory.Exists(LogFolder))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(LogFolder, "*.txt"))
+            {
+                if (File.GetLastWriteTime(file) < DateTime.Today.AddDays(-days))
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            stopEvent.Reset();
+            runThread = new Thread(RunAll);
+            runThread.IsBackground = true;
+            runThread.Start();
+            btnStart.Enabled = false;
+            btnStop.Enabled = true;
+            WriteLog("开始运行");
+        }
+
+        private void btnStop_Click(object sender, EventArgs e)
+        {
+            stopEvent.Set();
+            btnStart.Enabled = true;
+            btnStop.Enabled = false;
+            WriteLog("停止运行");
+        }
+
+        /// <summary>
+        /// 一轮接一轮: 每个启用的帐号运行一轮并保存设置,然后等待SleepTimes分钟,其间保持连线
+        /// </summary>
+        private void RunAll()
+        {
+            while (!stopEvent.WaitOne(0))
+            {
+                int sleepTimes = int.MaxValue;
+                foreach (UserInfo user in users.ToArray())
+                {
+                    if (stopEvent.WaitOne(0))
+                    {
+                        return;
+                    }
+                    if (!user.Settings.IsInUse)
+                    {
+                        continue;
+                    }
+                    RunHelper helper = new RunHelper();
+                    helper.User = user;
+                    helper.Log = WriteLog;
+                    try
+                    {
+                        helper.RunCycle();
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteLog(user + " 出错:" + ex.Message);
+                        UserInfoHelper.WriteErrorLog(ex.ToString());
+                    }
+                    SaveUser(user);
+                    sleepTimes = Math.Min(sleepTimes, user.Settings.SleepTimes);
+                }
+                try
+                {
+                    this.BeginInvoke(new Action(ShowCounter));
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
+                sleepTimes = sleepTimes == int.MaxValue ? new UserSetting().SleepTimes : sleepTimes;
+                WriteLog("等待" + sleepTimes + "分钟");
+                for (int i = 0; i < sleepTimes; i++)
+                {
+                    if (stopEvent.WaitOne(60000))
+                    {
+                        return;
+                    }
+                    foreach (UserInfo user in users.ToArray())
+                    {
+                        if (user.Settings.IsInUse)
+                        {
+                            try
+                            {
+                                new RunHelper { User = user }.KeepAlive();
+                            }
+                            catch (Exception ex)
+                            {
+                                WriteLog(user + " 保持连线出错:" + ex.Message);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 选中帐号的统计
+        /// </summary>
+        private void ShowCounter()
+        {
+            UserInfo user = listUsers.SelectedItem as UserInfo;
+            if (user == null)
+            {
+                labCounter.Text = "";
+                return;
+            }
+            CounterData data = CounterHelper.Instance.GetData(user);
+            labCounter.Text = string.Format("金币:{0} 经验:{1}\r\n荣誉:{2} 种植:{3}\r\n狩猎:胜{4} 负{5}", data.Money, data.Experience, data.Honor, data.Planting, data.HuntingSuccess, data.HuntingFaild);
+        }
+
+        private void listUsers_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ShowCounter();
         }
 
         /// <summary>

@@ -59,8 +59,10 @@ namespace GameServer
                 case "api.garden.add": return AddToGarden(a, N(args, 0), N(args, 1), N(args, 2), N(args, 3));
                 case "api.garden.exchangePurse":
                     if (a.Purse <= 0 || !a.Once("purse")) return Error("今天已经兑换过了");
-                    a.Money += a.Purse;
-                    return O("money", a.Purse);
+                    int purse = a.Purse;
+                    a.Money += purse;
+                    a.Purse = 0;
+                    return O("money", purse);
                 case "api.guide.getDailyReward":
                     if (!a.Once("reward")) return 0;
                     a.Money += 100;
@@ -151,8 +153,9 @@ namespace GameServer
             {
                 return Error("不能种植");
             }
+            // Lands are counted row by row in columns 0-3; columns 4-5 are the owner's own.
             List<Plant> there = World.Accounts.Values.SelectMany(p => p.Plants).Where(p => p.Garden == garden).ToList();
-            if (there.Count >= owner.Lands || there.Any(p => p.X == x && p.Y == y))
+            if (x < 0 || x > 5 || y < 0 || y > 2 || (x < 4 && y * 4 + x >= owner.Lands) || (x > 3 && garden != a.Id) || there.Any(p => p.X == x && p.Y == y))
             {
                 return Error("没有空地了");
             }
@@ -165,7 +168,8 @@ namespace GameServer
             return O("status", "success", "state", O("type", 1), "user", O("money", 0, "exp", 1, "is_up", false));
         }
 
-        /// <summary>Books give times: 6 one hunt, 7 five hunts, 1006 a duplicate; other tools give experience.</summary>
+        /// <summary>Books give times: 6 one hunt, 7 five hunts, 1006 a duplicate; vouchers 107 and 108 give 5 and 10 gift
+        /// certificates; other tools give experience.</summary>
         private object Use(Account a, int tool, int count)
         {
             if (count < 1 || a.Tool(tool) < count)
@@ -178,6 +182,8 @@ namespace GameServer
                 case 6: a.HuntTimes += count; break;
                 case 7: a.HuntTimes += 5 * count; break;
                 case 1006: a.FubenTimes += count; break;
+                case 107: a.AddTool(1, 5 * count); break;
+                case 108: a.AddTool(1, 10 * count); break;
                 default: a.Exp += 10 * count; break;
             }
             return O("effect", 1);

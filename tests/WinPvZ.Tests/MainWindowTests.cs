@@ -12,7 +12,7 @@ namespace WinPvZ.Tests
         public const string Address = GameWorld.Domain + "/pvz/index.php/default/user/sig/0a1b2c?1234567123456";
 
         /// <summary>A main window as the program starts it, with the accounts kept beside the program.</summary>
-        public static frmMain Open()
+        internal static frmMain Open()
         {
             frmMain main = new frmMain();
             main.Show();
@@ -20,7 +20,7 @@ namespace WinPvZ.Tests
         }
 
         /// <summary>A fresh start with the world's Tester added and selected.</summary>
-        public static frmMain OpenWithTester()
+        internal static frmMain OpenWithTester()
         {
             GameWorld.Reset();
             if (Directory.Exists(frmMain.UserFolder))
@@ -33,19 +33,19 @@ namespace WinPvZ.Tests
             return main;
         }
 
-        public static System.Collections.Generic.List<string> Add(frmMain main, string cookies)
+        internal static System.Collections.Generic.List<string> Add(frmMain main, string cookies)
         {
             Dialogs.Find<TextBox>(main, "txtUrl").Text = Address;
             Dialogs.Find<TextBox>(main, "txtCookies").Text = cookies;
             return Dialogs.Answer(() => Dialogs.Click(main, "btnAdd"));
         }
 
-        public static UserInfo Selected(frmMain main)
+        internal static UserInfo Selected(frmMain main)
         {
             return (UserInfo)Dialogs.Find<ListBox>(main, "listUsers").SelectedItem;
         }
 
-        public static void Menu(frmMain main, string name)
+        internal static void Menu(frmMain main, string name)
         {
             Dialogs.Find<MenuStrip>(main, "menuMain").Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
                 .Single(item => item.Name == name).PerformClick();
@@ -60,7 +60,7 @@ namespace WinPvZ.Tests
                 Assert.Equal(new[] { "Tester(35)" }, list.Items.Cast<object>().Select(u => u.ToString()));
                 Assert.Equal(new[] { "登陆超时,cookies无效或已过期!" }, Add(main, "PHPSESSID=expired"));
                 Assert.Equal(new[] { "该帐号已经添加过了!" }, Add(main, GameWorld.Tester));
-                Assert.Equal(1, list.Items.Count);
+                Assert.Single(list.Items);
                 Assert.Equal(5000, Selected(main).Money);
             }
         }
