@@ -47,11 +47,14 @@ namespace Faster.WinPvZ
         }
 
         /// <summary>
-        /// Both settings are written into the program's config file and read back at once.
+        /// Both settings are written into the program's config file (the one AppSettings reads) and read
+        /// back at once.
         /// </summary>
         private void frmSysSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            ExeConfigurationFileMap file = new ExeConfigurationFileMap();
+            file.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(file, ConfigurationUserLevel.None);
             config.AppSettings.Settings.Remove("EnableHotKey");
             config.AppSettings.Settings.Add("EnableHotKey", this.checkBoxHotKey.Checked ? "1" : "0");
             string clearDays = "0";
