@@ -94,7 +94,6 @@ namespace Faster.WinPvZ
             // 
             // button2
             // 
-            this.button2.Enabled = false;
             this.button2.Location = new System.Drawing.Point(535, 12);
             this.button2.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.button2.Name = "button2";
@@ -102,6 +101,7 @@ namespace Faster.WinPvZ
             this.button2.TabIndex = 4;
             this.button2.Text = "挑战...";
             this.button2.UseVisualStyleBackColor = true;
+            this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // comboBoxHoleType
             // 

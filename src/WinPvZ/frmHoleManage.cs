@@ -29,6 +29,11 @@ namespace Faster.WinPvZ
         /// </summary>
         public Faster.Entity.HoleType SelectType { get; set; }
 
+        /// <summary>
+        /// 当前显示的洞口
+        /// </summary>
+        public Faster.Entity.HuntingInfo Hunting { get; set; }
+
         #region 事件处理
 
         /// <summary>
@@ -50,6 +55,7 @@ namespace Faster.WinPvZ
             Faster.GameBLL.HoleHelper helper = new HoleHelper();
             helper.User = this.User;
             Faster.Entity.HuntingInfo hunting = helper.GetHuntingInfo(this.User.UserID, type);
+            this.Hunting = hunting;
 
             dataGridViewHole.Rows.Clear();
             foreach (var item in hunting.Holes)
@@ -150,6 +156,49 @@ namespace Faster.WinPvZ
             {
                 System.Windows.Forms.MessageBox.Show("使用时之沙失败!");
             }
+        }
+
+        /// <summary>
+        /// 挑战: 给选中的洞口选主攻植物和帮攻植物,加入狩猎设置(已有的换成新的植物)
+        /// </summary>
+        private void button2_Click(object sender, EventArgs e)
+        {
+            if (this.Hunting == null || this.dataGridViewHole.CurrentRow == null || this.dataGridViewHole.CurrentRow.Cells[1].Value == null)
+            {
+                MessageBox.Show("请先选择一个洞口!");
+                return;
+            }
+            long holeId = (long)this.dataGridViewHole.CurrentRow.Cells[1].Value;
+            Faster.Entity.HoleInfo hole = this.Hunting.Holes.Find(h => h.HoleID == holeId);
+            Faster.Entity.HuntingSetting hunting = this.User.Settings.HuntingSeting;
+            Faster.Entity.HoleSettingInfo setting = hunting.GetHoleSetting(hole.HoleNumber) ?? new Faster.Entity.HoleSettingInfo();
+
+            frmSelectPlant frmSelectMain = new frmSelectPlant();
+            frmSelectMain.Text = "选择主攻植物";
+            frmSelectMain.User = this.User;
+            frmSelectMain.SelectPlant = setting.MainPlant;
+            frmSelectMain.UnSelectPlant = setting.BackupPlant;
+            if (frmSelectMain.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            frmSelectPlant frmBackup = new frmSelectPlant();
+            frmBackup.Text = "选择帮攻植物";
+            frmBackup.User = this.User;
+            frmBackup.SelectPlant = setting.BackupPlant;
+            frmBackup.UnSelectPlant = frmSelectMain.SelectPlant;
+            if (frmBackup.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            setting.HoleInfo = hole;
+            setting.MainPlant = frmSelectMain.SelectPlant;
+            setting.BackupPlant = frmBackup.SelectPlant;
+            if (!hunting.HoleSetting.Contains(setting))
+            {
+                hunting.HoleSetting.Add(setting);
+            }
+            MessageBox.Show("已加入狩猎设置:" + hole);
         }
 
         /// <summary>

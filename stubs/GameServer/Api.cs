@@ -21,7 +21,7 @@ namespace GameServer
 
         private static int N(object[] args, int index)
         {
-            return index < args.Length ? Convert.ToInt32(args[index]) : 0;
+            return index < args.Length && args[index] is double ? (int)(double)args[index] : 0;
         }
 
         private static object[] Tools(IEnumerable<int[]> loot)
@@ -168,7 +168,7 @@ namespace GameServer
             return O("status", "success", "state", O("type", 1), "user", O("money", 0, "exp", 1, "is_up", false));
         }
 
-        /// <summary>Books give times: 6 one hunt, 7 five hunts, 1006 a duplicate; vouchers 107 and 108 give 5 and 10 gift
+        /// <summary>Books give times: 6 one hunt, 7 five hunts, 9 a duplicate; vouchers 107 and 108 give 5 and 10 gift
         /// certificates; other tools give experience.</summary>
         private object Use(Account a, int tool, int count)
         {
@@ -181,7 +181,7 @@ namespace GameServer
             {
                 case 6: a.HuntTimes += count; break;
                 case 7: a.HuntTimes += 5 * count; break;
-                case 1006: a.FubenTimes += count; break;
+                case 9: a.FubenTimes += count; break;
                 case 107: a.AddTool(1, 5 * count); break;
                 case 108: a.AddTool(1, 10 * count); break;
                 default: a.Exp += 10 * count; break;

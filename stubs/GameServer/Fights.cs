@@ -31,7 +31,7 @@ namespace GameServer
                 case "api.arena.challenge":
                     if (a.ArenaTimes <= 0 || !World.Accounts.TryGetValue(id, out other) || other == a) return Error("挑战次数不足");
                     a.ArenaTimes--;
-                    if (Power(a.Plants.Where(p => p.Arena)) <= Power(other.Plants.Where(p => p.Arena))) return O("rank", 0, "awards_key", "");
+                    if (Power(a.Plants.Where(p => p.Arena)) <= Power(other.Plants.Where(p => p.Arena))) return O("rank", a.Rank, "awards_key", "");
                     if (other.Rank < a.Rank)
                     {
                         int rank = a.Rank;
@@ -167,7 +167,7 @@ namespace GameServer
                     if (!a.BattleSigned || a.BattleTimes <= 0) return Error("挑战次数不足");
                     a.BattleTimes--;
                     bool won = Fight(a.BattlePlants, 100 * a.Level, 10 * a.Level);
-                    return O("awards_key", won ? World.Award(a, 13, 1) : "", "is_winning", won);
+                    return O("awards_key", World.Award(a, 13, won ? 2 : 1), "is_winning", won);
                 case "api.zombie.getInfo":
                     return O("count", a.ZombieTimes, "zombies", World.Zombies.Select(z => (object)O("id", z.Id, "na", z.Name, "hp", z.Hp)).ToArray());
                 case "api.zombie.beat":

@@ -207,7 +207,7 @@ namespace Faster.WinPvZ.GameBLL
             {
                 // If the comparer throws, the exception is swallowed and selection continues on
                 // whatever order the list is left in.
-                cave.Plants.Sort(PlantHelper.SortBackupPlantByLevel);
+                cave.Plants.Sort(PlantHelper.SortBackupPlantByLevelDesc);
             }
             catch { }
             int mainplantcount1 = 0;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using Faster.Entity;
 using Faster.GameBLL;
+using Faster.WinPvZ.Entity;
 
 namespace Faster.WinPvZ.GameBLL
 {
@@ -11,6 +12,11 @@ namespace Faster.WinPvZ.GameBLL
     /// </summary>
     public class RunHelper
     {
+        /// <summary>
+        /// 副本挑战书
+        /// </summary>
+        public const int DuplicateBookID = 9;
+
         public UserInfo User { get; set; }
 
         /// <summary>
@@ -70,6 +76,12 @@ namespace Faster.WinPvZ.GameBLL
             Activity();
             AutoBuy();
             AutoUseProps();
+            Arena();
+            Hunting();
+            Territory();
+            Duplicate();
+            InnerWar();
+            Zombie();
         }
 
         /// <summary>
@@ -155,7 +167,7 @@ namespace Faster.WinPvZ.GameBLL
             {
                 setting.DuplicateSetting.TodayChallengeTimes = 0;
                 setting.DuplicateSetting.TodayUseBookTimes = 0;
-                foreach (Faster.WinPvZ.Entity.DuplicateCaveSetting cave in setting.DuplicateSetting.CaveSetting)
+                foreach (DuplicateCaveSetting cave in setting.DuplicateSetting.CaveSetting)
                 {
                     cave.TodayChallengeTimes = 0;
                 }
@@ -453,6 +465,271 @@ namespace Faster.WinPvZ.GameBLL
                     Wait();
                     WriteLog(string.Format("使用{0}个{1}{2}", number - prop.Number, PropsBaike.Instance.GetPropName(prop.ID), helper.UseProps(prop.ID, number - prop.Number) ? "成功" : "失败"));
                 }
+            }
+        }
+
+        /// <summary>
+        /// 斗技场: 挑战次数内按挑战范围选对手,每天不超过设置的场数,设置了时间则到时间后才打;领取周奖励
+        /// </summary>
+        public void Arena()
+        {
+            UserSetting setting = User.Settings;
+            if (!setting.AutoChallenge || (setting.EnableChallengeTime && !TimeHelper.IsTimeAfter(DateTime.Now, setting.ChallengeTime)))
+            {
+                return;
+            }
+            ChallengeHelper helper = new ChallengeHelper();
+            helper.User = User;
+            List<UserInfo> list = helper.GetArenaListEx();
+            while (User.MaxChallengeTimes > 0 && list.Count > 0
+                && (!setting.EnableChallengeTotalNumber || setting.TodayChallengeTimes < setting.ChallengeTotalNumber))
+            {
+                int before = setting.TodayChallengeTimes;
+                Wait();
+                WriteLog(helper.ChallengeEx(helper.GetChallengePeople(list, 1)[0]));
+                if (setting.TodayChallengeTimes == before)
+                {
+                    break;
+                }
+                list = helper.GetArenaListEx();
+            }
+            if (helper.CanGetGift())
+            {
+                WriteLog("领取斗技场周奖励" + (helper.GetGift() ? "成功" : "失败"));
+            }
+        }
+
+        /// <summary>
+        /// 狩猎: 每个启用的洞口打一次,次数用完时可用挑战书,每天不超过设置的场数
+        /// </summary>
+        public void Hunting()
+        {
+            HuntingSetting hunting = User.Settings.HuntingSeting;
+            if (!User.Settings.AutoHunting)
+            {
+                return;
+            }
+            HoleHelper helper = new HoleHelper();
+            helper.User = User;
+            foreach (HoleSettingInfo info in hunting.HoleSetting)
+            {
+                if (hunting.EnableFightingTotalNumber && hunting.TodayHuntingTimes >= hunting.FightingTotalNumber)
+                {
+                    return;
+                }
+                if (!info.IsInUse || info.HoleInfo == null)
+                {
+                    continue;
+                }
+                HuntingInfo holes = helper.GetHuntingInfo(User.UserID, info.HoleInfo.Type);
+                HoleInfo hole = holes == null ? null : holes.GetHoleInfo(info.HoleInfo.HoleNumber);
+                if (hole == null || hole.LeftSeconds > 0)
+                {
+                    WriteLog(info + "现在不能挑战");
+                    continue;
+                }
+                if (User.LeftHuntingTimes < 1)
+                {
+                    int book = User.HaveProp(7, 1) ? 7 : 6;
+                    if (!info.AutoUseChallengeBook || !User.HaveProp(book, 1) || !helper.UseChallengebooks(book))
+                    {
+                        WriteLog("狩猎次数已经用完");
+                        return;
+                    }
+                    WriteLog("使用" + PropsBaike.Instance.GetPropName(book) + "成功");
+                }
+                string blood = helper.CheckUseBlood(info);
+                if (blood != "")
+                {
+                    WriteLog(blood);
+                }
+                int main, backup, grid;
+                List<PlantInfo> plants = helper.GetHuntingPlant(info, out main, out backup, out grid);
+                if (plants.Count == 0 || (info.EnableFightingLeastCount && main < info.FightingLeastCount))
+                {
+                    WriteLog(info + "出战植物不足");
+                    continue;
+                }
+                Wait();
+                string result;
+                ExecuteResult executeResult = helper.Challenge(hole, plants, info.Difficulty, out result, User.FriendsAndMe[0]);
+                WriteLog(result + executeResult.Log);
+                hunting.LastHuntingTime = DateTime.Now;
+                CounterData data = new CounterData();
+                data.HuntingSuccess = executeResult.IsSuccess ? 1 : 0;
+                data.HuntingFaild = executeResult.IsSuccess ? 0 : 1;
+                CounterHelper.Instance.AddData(User, data);
+                new PlantHelper { User = User }.GetAllPlant();
+            }
+        }
+
+        /// <summary>
+        /// 领地: 自己和好友的领地,到时间领取收入,能帮忙的帮忙,打得过的占领
+        /// </summary>
+        public void Territory()
+        {
+            if (!User.Settings.AutoTerritory)
+            {
+                return;
+            }
+            TerritoryHelper helper = new TerritoryHelper();
+            helper.User = User;
+            List<TerritoryInfo> territories = new List<TerritoryInfo>();
+            foreach (FriendInfo owner in User.FriendsAndMe)
+            {
+                foreach (TerritoryInfo territory in helper.GetTerritory(owner.FriendID))
+                {
+                    if (!territories.Exists(t => t.OwnerID == territory.OwnerID))
+                    {
+                        territories.Add(territory);
+                    }
+                }
+            }
+            foreach (TerritoryInfo territory in territories)
+            {
+                if (territory.OccupiedUserID == User.UserID)
+                {
+                    if (territory.AwardTime <= DateTime.Now)
+                    {
+                        ExecuteResult award = helper.GetAward(territory.OwnerID);
+                        if (award.IsSuccess)
+                        {
+                            FriendIncomeCounter.Instance.AddIncome(User.UserID, territory.OwnerID, IncomeType.Territory, award.Money);
+                            CounterData data = new CounterData();
+                            data.Money = award.Money;
+                            data.Honor = award.Honor;
+                            CounterHelper.Instance.AddData(User, data);
+                        }
+                        WriteLog(string.Format("领取{0}家领地的收入{1},金币+{2},荣誉+{3}", territory.OwnerName, award.IsSuccess ? "成功" : "失败", award.Money, award.Honor));
+                    }
+                    continue;
+                }
+                if (User.LeftTerritoryTimes < 1)
+                {
+                    continue;
+                }
+                List<PlantInfo> plants = helper.GetHelpingPlant();
+                if (territory.CanHelp && plants.Count > 0)
+                {
+                    Wait();
+                    WriteLog(helper.DoHelp(plants, territory).Log);
+                }
+                plants = helper.GetZLPlant();
+                if (User.LeftTerritoryTimes > 0 && plants.Count > 0 && helper.GetPlantsFighting(plants) > helper.GetPlantsFighting(territory.Plants))
+                {
+                    Wait();
+                    WriteLog(helper.DoZL(plants, territory).Log);
+                    helper.UpdatePlantsStatus();
+                }
+            }
+            helper.UpdatePlantsStatus();
+        }
+
+        /// <summary>
+        /// 副本: 按设置的顺序,每个副本打设置的次数,每天不超过设置的总次数,次数用完时可用副本挑战书
+        /// </summary>
+        public void Duplicate()
+        {
+            DuplicateSetting setting = User.Settings.DuplicateSetting;
+            if (!User.Settings.AutoFB)
+            {
+                return;
+            }
+            DuplicateHelper helper = new DuplicateHelper();
+            helper.User = User;
+            foreach (DuplicateCaveSetting cave in setting.CaveSetting)
+            {
+                while (cave.TodayChallengeTimes < cave.ChallengeTimes)
+                {
+                    if (setting.EnableTotalTimes && setting.TodayChallengeTimes >= setting.TotalTimes)
+                    {
+                        return;
+                    }
+                    if (helper.GetLeftTimes(cave.ID) < 1)
+                    {
+                        if (!setting.AutoUseBook || !User.HaveProp(DuplicateBookID, 1) || !helper.UseChallengebooks(DuplicateBookID))
+                        {
+                            WriteLog("副本挑战次数已经用完");
+                            return;
+                        }
+                        setting.TodayUseBookTimes++;
+                        WriteLog("使用" + PropsBaike.Instance.GetPropName(DuplicateBookID) + "成功");
+                    }
+                    string blood = helper.CheckUseBlood(cave);
+                    if (blood != "")
+                    {
+                        WriteLog(blood);
+                    }
+                    int main, backup, grid;
+                    List<PlantInfo> plants = helper.GetChallengePlants(cave, out main, out backup, out grid);
+                    if (plants.Count == 0 || (cave.EnableFightingLeastCount && main < cave.FightingLeastCount))
+                    {
+                        WriteLog(cave + "出战植物不足");
+                        break;
+                    }
+                    Wait();
+                    string result;
+                    helper.Challenge(cave, plants, out result);
+                    WriteLog(result);
+                    cave.TodayChallengeTimes++;
+                    setting.TodayChallengeTimes++;
+                    setting.LastChallengeTime = DateTime.Now;
+                    new PlantHelper { User = User }.GetAllPlant();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 跨服战: 等级够时报名,设置了时间则到时间后才挑战,挑战次数用完为止
+        /// </summary>
+        public void InnerWar()
+        {
+            InnerWarSettting setting = User.Settings.InnerWarSetting;
+            if (!User.Settings.AutoInterWar)
+            {
+                return;
+            }
+            InnerWarHelper helper = new InnerWarHelper();
+            helper.User = User;
+            InnerWarSignInfo sign = helper.GetWarSignUpStatus();
+            if (setting.AutoSignUp && sign.IsGetSuccess && !sign.IsSignUp && User.UserLevel >= sign.LowestLevel && setting.Plants != null && setting.Plants.Count > 0)
+            {
+                WriteLog("跨服战报名" + (helper.SignUp(setting.Plants) ? "成功" : "失败"));
+            }
+            if (!setting.AutoWar || (setting.EnableChallengeTime && !TimeHelper.IsTimeAfter(DateTime.Now, setting.ChallengeTime)))
+            {
+                return;
+            }
+            InnerWarInfo war = helper.GetWarStatus();
+            for (int i = 0; i < war.LeftTimes && helper.GetOpponent(); i++)
+            {
+                Wait();
+                WriteLog(helper.Challenge());
+            }
+        }
+
+        /// <summary>
+        /// 僵尸矿洞: 次数用完为止
+        /// </summary>
+        public void Zombie()
+        {
+            if (!User.Settings.AutoZombie)
+            {
+                return;
+            }
+            AutoZombieHelper helper = new AutoZombieHelper();
+            helper.User = User;
+            for (int times = helper.GetLetTimes(); times > 0; times--)
+            {
+                List<ZombieInfo> zombies = helper.GetZombies();
+                if (zombies.Count == 0)
+                {
+                    return;
+                }
+                Wait();
+                string result;
+                helper.Challenge(zombies[0], out result);
+                WriteLog(result);
             }
         }
     }
