@@ -12,6 +12,7 @@ namespace Faster.WinPvZ
         private System.Windows.Forms.ToolStripMenuItem mnuAutoUse;
         private System.Windows.Forms.ToolStripMenuItem mnuChallenge;
         private System.Windows.Forms.ToolStripMenuItem mnuDuplicate;
+        private System.Windows.Forms.ToolStripMenuItem mnuStoneFB;
         private System.Windows.Forms.ToolStripMenuItem mnuPlantStatus;
         private System.Windows.Forms.ToolStripMenuItem mnuShop;
         private System.Windows.Forms.ToolStripMenuItem mnuFriendIncome;
@@ -51,6 +52,7 @@ namespace Faster.WinPvZ
             this.mnuAutoUse = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuChallenge = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuDuplicate = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuStoneFB = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuPlantStatus = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuShop = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuFriendIncome = new System.Windows.Forms.ToolStripMenuItem();
@@ -99,6 +101,7 @@ namespace Faster.WinPvZ
             this.mnuAutoUse,
             this.mnuChallenge,
             this.mnuDuplicate,
+            this.mnuStoneFB,
             this.mnuPlantStatus,
             this.mnuShop,
             this.mnuFriendIncome,
@@ -142,6 +145,12 @@ namespace Faster.WinPvZ
             this.mnuDuplicate.Name = "mnuDuplicate";
             this.mnuDuplicate.Text = "副本";
             this.mnuDuplicate.Click += new System.EventHandler(this.mnuDuplicate_Click);
+            // 
+            // mnuStoneFB
+            // 
+            this.mnuStoneFB.Name = "mnuStoneFB";
+            this.mnuStoneFB.Text = "宝石副本";
+            this.mnuStoneFB.Click += new System.EventHandler(this.mnuStoneFB_Click);
             // 
             // mnuPlantStatus
             // 

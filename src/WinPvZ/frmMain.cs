@@ -443,6 +443,12 @@ namespace Faster.WinPvZ
             if (user != null) ShowUserDialog(user, new frmDuplicate { User = user });
         }
 
+        private void mnuStoneFB_Click(object sender, EventArgs e)
+        {
+            UserInfo user = LoadSelectedUser();
+            if (user != null) ShowUserDialog(user, new frmStoneFB { User = user });
+        }
+
         private void mnuPlantStatus_Click(object sender, EventArgs e)
         {
             UserInfo user = LoadSelectedUser();

@@ -95,7 +95,7 @@ namespace GameServer
                     a.Auto = false;
                     return O("reward", O("money", was ? 100 : 0, "user_exp", was ? 10 : 0));
             }
-            return Activity(a, target, args) ?? Fights(a, target, args) ?? Error("未知的调用 " + target);
+            return Activity(a, target, args) ?? Fights(a, target, args) ?? Stone(a, target, args) ?? Error("未知的调用 " + target);
         }
 
         private object RemoveState(Account a, long garden, int state)
@@ -168,7 +168,7 @@ namespace GameServer
             return O("status", "success", "state", O("type", 1), "user", O("money", 0, "exp", 1, "is_up", false));
         }
 
-        /// <summary>Books give times: 6 one hunt, 7 five hunts, 9 a duplicate; vouchers 107 and 108 give 5 and 10 gift
+        /// <summary>Books give times: 6 one hunt, 7 five hunts, 9 a duplicate, 10 a gem duplicate; vouchers 107 and 108 give 5 and 10 gift
         /// certificates; other tools give experience.</summary>
         private object Use(Account a, int tool, int count)
         {
@@ -182,6 +182,7 @@ namespace GameServer
                 case 6: a.HuntTimes += count; break;
                 case 7: a.HuntTimes += 5 * count; break;
                 case 9: a.FubenTimes += count; break;
+                case 10: a.StoneTimes += count; break;
                 case 107: a.AddTool(1, 5 * count); break;
                 case 108: a.AddTool(1, 10 * count); break;
                 default: a.Exp += 10 * count; break;

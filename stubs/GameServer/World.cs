@@ -111,7 +111,7 @@ namespace GameServer
         public Dictionary<long, Account> Accounts = new Dictionary<long, Account>();
         public List<PlantType> PlantTypes = new List<PlantType>();
         public List<Tool> Tools = new List<Tool>();
-        public List<Foe> Holes = new List<Foe>(), Caves = new List<Foe>(), Zombies = new List<Foe>(), Stones = new List<Foe>();
+        public List<Foe> Holes = new List<Foe>(), Caves = new List<Foe>(), Zombies = new List<Foe>(), Chaps = new List<Foe>(), Stones = new List<Foe>();
         public List<Territory> Territories = new List<Territory>();
         public Random Random = new Random(1);
         private int awardSerial;
@@ -188,6 +188,7 @@ namespace GameServer
             foreach (XmlNode n in doc.SelectNodes("/world/holes/hole")) world.Holes.Add(ReadFoe(n));
             foreach (XmlNode n in doc.SelectNodes("/world/caves/cave")) world.Caves.Add(ReadFoe(n));
             foreach (XmlNode n in doc.SelectNodes("/world/zombies/zombie")) world.Zombies.Add(ReadFoe(n));
+            foreach (XmlNode n in doc.SelectNodes("/world/stones/chap")) world.Chaps.Add(ReadFoe(n));
             foreach (XmlNode n in doc.SelectNodes("/world/stones/cave")) world.Stones.Add(ReadFoe(n));
             foreach (XmlNode n in doc.SelectNodes("/world/account"))
             {

@@ -1,8 +1,23 @@
+using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
 namespace Faster.WinPvZ.Entity
 {
+    /// <summary>
+    /// 宝石副本的章节
+    /// </summary>
+    public class StoneChapInfo
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("{0}({1})", this.Name, this.ID);
+        }
+    }
+
     public class StoneCaveInfo
     {
         public int ID { get; set; }
@@ -94,6 +109,7 @@ namespace Faster.WinPvZ.Entity
         public bool EnableTotalTimes { get; set; }
         public int TotalTimes { get; set; }
         public int TodayChallengeTimes { get; set; }
+        public DateTime LastChallengeTime { get; set; }
         public bool AutoUseBook { get; set; }
 
         /// <summary>

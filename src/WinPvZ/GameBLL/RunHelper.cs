@@ -17,6 +17,11 @@ namespace Faster.WinPvZ.GameBLL
         /// </summary>
         public const int DuplicateBookID = 9;
 
+        /// <summary>
+        /// 宝石副本挑战书
+        /// </summary>
+        public const int StoneBookID = 10;
+
         public UserInfo User { get; set; }
 
         /// <summary>
@@ -82,6 +87,7 @@ namespace Faster.WinPvZ.GameBLL
             Duplicate();
             InnerWar();
             Zombie();
+            Stone();
         }
 
         /// <summary>
@@ -168,6 +174,14 @@ namespace Faster.WinPvZ.GameBLL
                 setting.DuplicateSetting.TodayChallengeTimes = 0;
                 setting.DuplicateSetting.TodayUseBookTimes = 0;
                 foreach (DuplicateCaveSetting cave in setting.DuplicateSetting.CaveSetting)
+                {
+                    cave.TodayChallengeTimes = 0;
+                }
+            }
+            if (TimeHelper.IsNextDay(setting.StoneSetting.LastChallengeTime, now))
+            {
+                setting.StoneSetting.TodayChallengeTimes = 0;
+                foreach (StoneCaveSetting cave in setting.StoneSetting.CaveSetting)
                 {
                     cave.TodayChallengeTimes = 0;
                 }
@@ -730,6 +744,59 @@ namespace Faster.WinPvZ.GameBLL
                 string result;
                 helper.Challenge(zombies[0], out result);
                 WriteLog(result);
+            }
+        }
+
+        /// <summary>
+        /// 宝石副本: 按设置的顺序,每个洞穴以设置的星级打设置的次数,每天不超过设置的总次数,次数用完时可用宝石副本挑战书
+        /// </summary>
+        public void Stone()
+        {
+            StoneSetting setting = User.Settings.StoneSetting;
+            if (!User.Settings.AutoStoneFB)
+            {
+                return;
+            }
+            StoneHelper helper = new StoneHelper();
+            helper.User = User;
+            foreach (StoneCaveSetting cave in setting.CaveSetting)
+            {
+                while (cave.TodayChallengeTimes < cave.ChallengeTimes)
+                {
+                    if (setting.EnableTotalTimes && setting.TodayChallengeTimes >= setting.TotalTimes)
+                    {
+                        return;
+                    }
+                    if (helper.GetLeftTimes() < 1)
+                    {
+                        if (!setting.AutoUseBook || !User.HaveProp(StoneBookID, 1) || !new DuplicateHelper { User = User }.UseChallengebooks(StoneBookID))
+                        {
+                            WriteLog("宝石副本挑战次数已经用完");
+                            return;
+                        }
+                        WriteLog("使用" + PropsBaike.Instance.GetPropName(StoneBookID) + "成功");
+                    }
+                    string blood = helper.CheckUseBlood(cave);
+                    if (blood != "")
+                    {
+                        WriteLog(blood);
+                    }
+                    int main, backup, grid;
+                    List<PlantInfo> plants = helper.GetChallengePlants(cave, out main, out backup, out grid);
+                    if (plants.Count == 0 || (cave.EnableFightingLeastCount && main < cave.FightingLeastCount))
+                    {
+                        WriteLog(cave + "出战植物不足");
+                        break;
+                    }
+                    Wait();
+                    string result;
+                    helper.Challenge(cave, plants, out result);
+                    WriteLog(result);
+                    cave.TodayChallengeTimes++;
+                    setting.TodayChallengeTimes++;
+                    setting.LastChallengeTime = DateTime.Now;
+                    new PlantHelper { User = User }.GetAllPlant();
+                }
             }
         }
     }
