@@ -211,8 +211,11 @@ namespace WinPvZ.Tests
                 Dialogs.Find<CheckBox>(form, "ckbClearLog").Checked = false;
                 form.Close();
             }));
-            Assert.Equal("0", ConfigurationManager.AppSettings["ClearLogDays"]);
-            Assert.Equal("0", ConfigurationManager.AppSettings["EnableHotKey"]);
+            // Read from the file: Mono's ConfigurationManager keeps the values it read at start.
+            ExeConfigurationFileMap file = new ExeConfigurationFileMap { ExeConfigFilename = System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(file, ConfigurationUserLevel.None).AppSettings.Settings;
+            Assert.Equal("0", settings["ClearLogDays"].Value);
+            Assert.Equal("0", settings["EnableHotKey"].Value);
         }
     }
 }
