@@ -114,6 +114,7 @@ namespace Faster.WinPvZ
                 listUsers.Items.Add(user);
             }
             ClearLogs();
+            logDay = DateTime.Today;
             if (ConfigurationManager.AppSettings["EnableHotKey"] == "1")
             {
                 keyHook = new KeyHook();
