@@ -122,17 +122,8 @@ namespace WinPvZ.Tests
                 Dialogs.Find<ListBox>(form, "listDuplicate").SelectedIndex = 0;
                 Dialogs.Click(form, "btnSelectPlant");
                 form.Close();
-            }).On<frmSelectPlant>(form =>
-            {
-                CheckedListBox plants = Dialogs.Find<CheckedListBox>(form, "listPlants");
-                plants.SetItemChecked(plants.Items.Cast<PlantInfo>().ToList().FindIndex(p => p.PlantID == 504), true);
-                Dialogs.Click(form, "btnOK");
-            }));
-            DuplicateCaveSettingAssert(user.Settings.DuplicateSetting.CaveSetting.Single());
-        }
-
-        private static void DuplicateCaveSettingAssert(Faster.WinPvZ.Entity.DuplicateCaveSetting cave)
-        {
+            }).On<frmSelectPlant>(form => Dialogs.Pick(form, 504)));
+            Faster.WinPvZ.Entity.DuplicateCaveSetting cave = user.Settings.DuplicateSetting.CaveSetting.Single();
             Assert.Equal(1, cave.ID);
             Assert.Equal(new[] { 504 }, cave.Plants.Select(p => p.PlantID));
         }

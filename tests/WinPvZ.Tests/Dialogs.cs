@@ -91,5 +91,16 @@ namespace WinPvZ.Tests
         {
             Find<Button>(parent, name).PerformClick();
         }
+
+        /// <summary>Ticks exactly these plants in frmSelectPlant and presses OK.</summary>
+        public static void Pick(Form form, params int[] ids)
+        {
+            CheckedListBox plants = Find<CheckedListBox>(form, "listPlants");
+            for (int i = 0; i < plants.Items.Count; i++)
+            {
+                plants.SetItemChecked(i, ids.Contains(((Faster.Entity.PlantInfo)plants.Items[i]).PlantID));
+            }
+            Click(form, "btnOK");
+        }
     }
 }

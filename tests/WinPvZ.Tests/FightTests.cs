@@ -118,7 +118,7 @@ namespace WinPvZ.Tests
                     Dialogs.Find<ComboBox>(form, "comboBoxHoleType").SelectedIndex = 1;
                     Dialogs.Click(form, "button2");
                     form.Close();
-                }).On<frmSelectPlant>(form => Pick(form, 503, 504)).On<frmSelectPlant>(form => Pick(form, 505))
+                }).On<frmSelectPlant>(form => Dialogs.Pick(form, 503, 504)).On<frmSelectPlant>(form => Dialogs.Pick(form, 505))
                 .Run(() => MainWindowTests.Menu(main, "mnuHoleManage"));
             }
             HoleSettingInfo setting = user.Settings.HuntingSeting.HoleSetting.Single();
@@ -128,14 +128,5 @@ namespace WinPvZ.Tests
             Assert.Equal(new[] { 505 }, setting.BackupPlant.Select(p => p.PlantID));
         }
 
-        private static void Pick(frmSelectPlant form, params int[] ids)
-        {
-            CheckedListBox plants = Dialogs.Find<CheckedListBox>(form, "listPlants");
-            for (int i = 0; i < plants.Items.Count; i++)
-            {
-                plants.SetItemChecked(i, ids.Contains(((PlantInfo)plants.Items[i]).PlantID));
-            }
-            Dialogs.Click(form, "btnOK");
-        }
     }
 }

@@ -33,12 +33,7 @@ namespace WinPvZ.Tests
                     Dialogs.Find<ListBox>(form, "listDuplicate").SelectedIndex = 0;
                     Dialogs.Click(form, "btnSelectPlant");
                     form.Close();
-                }).On<frmSelectPlant>(form =>
-                {
-                    CheckedListBox plants = Dialogs.Find<CheckedListBox>(form, "listPlants");
-                    plants.SetItemChecked(plants.Items.Cast<PlantInfo>().ToList().FindIndex(p => p.PlantID == 504), true);
-                    Dialogs.Click(form, "btnOK");
-                }).Run(() => MainWindowTests.Menu(main, "mnuStoneFB"));
+                }).On<frmSelectPlant>(form => Dialogs.Pick(form, 504)).Run(() => MainWindowTests.Menu(main, "mnuStoneFB"));
             }
             Assert.Equal(new[] { "翡翠之章(1)", "红宝石之章(2)" }, chapters);
             Assert.Equal(new[] { "宝石洞1(11)", "宝石洞2(12)" }, caves);
