@@ -119,7 +119,16 @@ namespace Faster.WinPvZ
             {
                 keyHook = new KeyHook();
                 keyHook.KeyDown += new KeyEventHandler(keyHook_KeyDown);
-                keyHook.Start();
+                try
+                {
+                    keyHook.Start();
+                }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+                {
+                    // 没有user32(如Mono下)时不能安装键盘钩子,主窗口照常打开
+                    keyHook = null;
+                    WriteLog("快捷键不可用:" + ex.Message);
+                }
             }
         }
 

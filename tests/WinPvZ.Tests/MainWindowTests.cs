@@ -1,3 +1,5 @@
+using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -96,6 +98,37 @@ namespace WinPvZ.Tests
             using (frmMain main = Open())
             {
                 Assert.Equal(new[] { "Friend(28)" }, Dialogs.Find<ListBox>(main, "listUsers").Items.Cast<object>().Select(u => u.ToString()));
+            }
+        }
+
+        [Fact]
+        public void OpensWithItsAccountsWhereTheHotKeyIsNotAvailable()
+        {
+            using (frmMain main = OpenWithTester())
+            {
+                main.Close();
+            }
+            // The program reads EnableHotKey from its config file at start: a new domain starts with EnableHotKey=1 there.
+            string config = Path.Combine(Path.GetTempPath(), "WinPvZ.HotKey.config");
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+                .Replace("\"EnableHotKey\" value=\"0\"", "\"EnableHotKey\" value=\"1\""));
+            AppDomain domain = AppDomain.CreateDomain("HotKey", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            domain.DoCallBack(OpenInThisDomain);
+            Assert.Equal("1", domain.GetData("EnableHotKey"));
+            Assert.Equal("Tester(35)", domain.GetData("Accounts"));
+            Assert.Contains("快捷键不可用:", (string)domain.GetData("Log"));
+            AppDomain.Unload(domain);
+        }
+
+        private static void OpenInThisDomain()
+        {
+            AppDomain.CurrentDomain.SetData("EnableHotKey", ConfigurationManager.AppSettings["EnableHotKey"]);
+            using (frmMain main = Open())
+            {
+                AppDomain.CurrentDomain.SetData("Accounts", string.Join(",", Dialogs.Find<ListBox>(main, "listUsers").Items.Cast<object>()));
+                AppDomain.CurrentDomain.SetData("Log", Dialogs.Find<TextBox>(main, "txtLog").Text);
+                main.Close();
             }
         }
     }
