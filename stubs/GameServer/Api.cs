@@ -183,6 +183,7 @@ namespace GameServer
                 case 7: a.HuntTimes += 5 * count; break;
                 case 9: a.FubenTimes += count; break;
                 case 10: a.StoneTimes += count; break;
+                case 11: a.ArenaTimes += count; break;
                 case 107: a.AddTool(1, 5 * count); break;
                 case 108: a.AddTool(1, 10 * count); break;
                 default: a.Exp += 10 * count; break;

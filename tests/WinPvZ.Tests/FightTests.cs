@@ -46,6 +46,26 @@ namespace WinPvZ.Tests
         }
 
         [Fact]
+        public void ArenaUsesABookWhenItsTimesAreUsedUpOnlyWithTheSwitchOn()
+        {
+            foreach (bool useBook in new[] { true, false })
+            {
+                List<string> said = new List<string>();
+                RunHelper friend = new RunHelper { User = GameWorld.Load(GameWorld.Friend), Log = said.Add };
+                UserSetting settings = friend.User.Settings;
+                settings.WaitTimes = 0;
+                settings.AutoChallenge = settings.EnableChallengeTotalNumber = true;
+                settings.ChallengeTotalNumber = 4;
+                settings.AutoChallengeBook = useBook;
+                friend.LoadPlants();
+                friend.Arena();
+                Assert.Equal(useBook ? 4 : 3, said.Count(l => l.StartsWith("Friend(28) 在斗技场挑战") && l.Contains(",排名变为:")));
+                Assert.Equal(useBook, said.Contains("Friend(28) 使用斗技场挑战书成功"));
+                Assert.Equal(useBook ? 1 : 2, GameWorld.World.Accounts[10002].Tool(RunHelper.ArenaBookID));
+            }
+        }
+
+        [Fact]
         public void HuntingFightsTheHoleOfASettingAndCountsTheWin()
         {
             int wins = CounterHelper.Instance.GetData(run.User).HuntingSuccess;

@@ -22,6 +22,11 @@ namespace Faster.WinPvZ.GameBLL
         /// </summary>
         public const int StoneBookID = 10;
 
+        /// <summary>
+        /// 斗技场挑战书
+        /// </summary>
+        public const int ArenaBookID = 11;
+
         public UserInfo User { get; set; }
 
         /// <summary>
@@ -483,7 +488,7 @@ namespace Faster.WinPvZ.GameBLL
         }
 
         /// <summary>
-        /// 斗技场: 挑战次数内按挑战范围选对手,每天不超过设置的场数,设置了时间则到时间后才打;领取周奖励
+        /// 斗技场: 挑战次数内按挑战范围选对手,次数用完时可用斗技场挑战书,每天不超过设置的场数,设置了时间则到时间后才打;领取周奖励
         /// </summary>
         public void Arena()
         {
@@ -495,9 +500,18 @@ namespace Faster.WinPvZ.GameBLL
             ChallengeHelper helper = new ChallengeHelper();
             helper.User = User;
             List<UserInfo> list = helper.GetArenaListEx();
-            while (User.MaxChallengeTimes > 0 && list.Count > 0
-                && (!setting.EnableChallengeTotalNumber || setting.TodayChallengeTimes < setting.ChallengeTotalNumber))
+            while (list.Count > 0 && (!setting.EnableChallengeTotalNumber || setting.TodayChallengeTimes < setting.ChallengeTotalNumber))
             {
+                if (User.MaxChallengeTimes < 1)
+                {
+                    if (!setting.AutoChallengeBook || !User.HaveProp(ArenaBookID, 1) || !new DuplicateHelper { User = User }.UseChallengebooks(ArenaBookID))
+                    {
+                        break;
+                    }
+                    WriteLog("使用" + PropsBaike.Instance.GetPropName(ArenaBookID) + "成功");
+                    list = helper.GetArenaListEx();
+                    continue;
+                }
                 int before = setting.TodayChallengeTimes;
                 Wait();
                 WriteLog(helper.ChallengeEx(helper.GetChallengePeople(list, 1)[0]));
