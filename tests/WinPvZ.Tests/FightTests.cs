@@ -87,7 +87,7 @@ namespace WinPvZ.Tests
             int income = FriendIncomeCounter.Instance.GetIncome(10001, 10003, IncomeType.All);
             run.Territory();
             Assert.Contains("Tester(35) 领取Neighbor家领地的收入成功,金币+200,荣誉+5", log);
-            Assert.Contains("Tester(35) 在Friend家帮忙,出战植物[坚果墙(25)],获得荣誉:7", log);
+            Assert.Contains("Tester(35) 在Friend家帮忙,出战植物[坚果墙(25)],获得荣誉:2", log);
             Assert.Contains("Tester(35) 占领Friend家,出战植物[豌豆射手(12)],获得荣誉:10", log);
             Assert.Equal(10001, GameWorld.World.Territories.Single(t => t.Owner == 10002).Occupier);
             Assert.Equal(117, Tester.Honor);

@@ -627,6 +627,7 @@ namespace Faster.WinPvZ.GameBLL
                             data.Money = award.Money;
                             data.Honor = award.Honor;
                             CounterHelper.Instance.AddData(User, data);
+                            User.Honor += award.Honor;
                         }
                         WriteLog(string.Format("领取{0}家领地的收入{1},金币+{2},荣誉+{3}", territory.OwnerName, award.IsSuccess ? "成功" : "失败", award.Money, award.Honor));
                     }
