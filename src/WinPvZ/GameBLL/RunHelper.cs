@@ -68,6 +68,19 @@ namespace Faster.WinPvZ.GameBLL
         }
 
         /// <summary>
+        /// 次数用完时: 打开了自动使用且有挑战书时用一本,成功写日志
+        /// </summary>
+        private bool UseChallengeBook(bool autoUseBook, int bookID)
+        {
+            if (!autoUseBook || !User.HaveProp(bookID, 1) || !new DuplicateHelper { User = User }.UseChallengebooks(bookID))
+            {
+                return false;
+            }
+            WriteLog("使用" + PropsBaike.Instance.GetPropName(bookID) + "成功");
+            return true;
+        }
+
+        /// <summary>
         /// 一轮: 先读取资料,再读取植物和道具,然后做各项打开了开关的事
         /// </summary>
         public void RunCycle()
@@ -504,11 +517,10 @@ namespace Faster.WinPvZ.GameBLL
             {
                 if (User.MaxChallengeTimes < 1)
                 {
-                    if (!setting.AutoChallengeBook || !User.HaveProp(ArenaBookID, 1) || !new DuplicateHelper { User = User }.UseChallengebooks(ArenaBookID))
+                    if (!UseChallengeBook(setting.AutoChallengeBook, ArenaBookID))
                     {
                         break;
                     }
-                    WriteLog("使用" + PropsBaike.Instance.GetPropName(ArenaBookID) + "成功");
                     list = helper.GetArenaListEx();
                     continue;
                 }
@@ -676,13 +688,12 @@ namespace Faster.WinPvZ.GameBLL
                     }
                     if (helper.GetLeftTimes(cave.ID) < 1)
                     {
-                        if (!setting.AutoUseBook || !User.HaveProp(DuplicateBookID, 1) || !helper.UseChallengebooks(DuplicateBookID))
+                        if (!UseChallengeBook(setting.AutoUseBook, DuplicateBookID))
                         {
                             WriteLog("副本挑战次数已经用完");
                             return;
                         }
                         setting.TodayUseBookTimes++;
-                        WriteLog("使用" + PropsBaike.Instance.GetPropName(DuplicateBookID) + "成功");
                     }
                     string blood = helper.CheckUseBlood(cave);
                     if (blood != "")
@@ -784,12 +795,11 @@ namespace Faster.WinPvZ.GameBLL
                     }
                     if (helper.GetLeftTimes() < 1)
                     {
-                        if (!setting.AutoUseBook || !User.HaveProp(StoneBookID, 1) || !new DuplicateHelper { User = User }.UseChallengebooks(StoneBookID))
+                        if (!UseChallengeBook(setting.AutoUseBook, StoneBookID))
                         {
                             WriteLog("宝石副本挑战次数已经用完");
                             return;
                         }
-                        WriteLog("使用" + PropsBaike.Instance.GetPropName(StoneBookID) + "成功");
                     }
                     string blood = helper.CheckUseBlood(cave);
                     if (blood != "")
