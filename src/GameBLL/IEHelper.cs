@@ -87,7 +87,7 @@ namespace Faster.GameBLL
             if (string.IsNullOrEmpty(LastUrl))
             { return; }
             string tmpUrl = LastUrl;
-            var idx = tmpUrl.IndexOf("index.php/default/user/sig/");
+            var idx = tmpUrl.ToLower().IndexOf("index.php/default/user/sig/");
             if (idx > -1)
             {
                 // 27 is the length of "index.php/default/user/sig/". For
@@ -177,6 +177,9 @@ namespace Faster.GameBLL
             bool bReturn;
             // Sending proxy settings
             bReturn = InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
+            Marshal.FreeCoTaskMem(intptrStruct);
+            Marshal.FreeHGlobal(struct_IPI.proxy);
+            Marshal.FreeHGlobal(struct_IPI.proxyBypass);
         }
         /// <summary>
         /// 获取本机没有用的一个端口
@@ -255,7 +258,7 @@ namespace Faster.GameBLL
             string[] arrCookies = cookies.Split(';');
             foreach (string str in arrCookies)
             {
-                string[] arrCookie = str.Split('=');
+                string[] arrCookie = str.Split(new char[] { '=' }, 2);
                 if (arrCookie.Length == 2)
                 {
                     InternetSetCookie(strurl, arrCookie[0].Trim().ToString(), arrCookie[1].Trim().ToString());
@@ -275,9 +278,9 @@ namespace Faster.GameBLL
                 return "";
             }
             url = url.Replace("\\", "/");
-            if (url.IndexOf("/", 7) > -1)
+            if (url.IndexOf("/", url.IndexOf("//") + 2) > -1)
             {
-                url = url.Substring(0, url.IndexOf("/", 7));
+                url = url.Substring(0, url.IndexOf("/", url.IndexOf("//") + 2));
             }
 
             return url;
@@ -304,7 +307,7 @@ namespace Faster.GameBLL
             string[] arrCookies = oldcookies.Split(';');
             foreach (string str in arrCookies)
             {
-                string[] arrCookie = str.Split('=');
+                string[] arrCookie = str.Split(new char[] { '=' }, 2);
                 if (arrCookie.Length == 2)
                 {
                     InternetSetCookie(strurl, arrCookie[0].Trim().ToString(), "");

@@ -265,12 +265,12 @@ namespace Faster.GameBLL
         public static CookieContainer GetCookieContainer(string cookies, string url)
         {
             CookieContainer CookieContainer = new CookieContainer();
-            // An empty string gives an empty container. Only pairs with exactly one '=' are kept,
-            // so "a=1; b=x=y; c" yields just a=1, and a value containing '=' is dropped.
+            // An empty string gives an empty container. A pair splits at its first '=', so
+            // "a=1; b=x=y; c" yields a=1 and b=x=y, and a part without '=' is dropped.
             string[] pairs = cookies.Split(';');
             foreach (string s in pairs)
             {
-                string[] pair = s.Split('=');
+                string[] pair = s.Split(new char[] { '=' }, 2);
                 if (pair.Length == 2)
                 {
                     try
@@ -295,10 +295,13 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public static string GetDomain(string url)
         {
-            url = url.Substring(7);
+            url = url.Substring(url.IndexOf("//") + 2);
             // Backslashes count as path separators when finding the end of the host.
             url = url.Replace("\\", "/");
-            url = url.Substring(0, url.IndexOf("/"));
+            if (url.IndexOf("/") > -1)
+            {
+                url = url.Substring(0, url.IndexOf("/"));
+            }
             return url;
         }
         /// <summary>

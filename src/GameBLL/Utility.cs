@@ -103,10 +103,11 @@ namespace Faster.GameBLL
                 {
                     CryptoStream cStream = new CryptoStream(buffer, cryptic.CreateDecryptor(), CryptoStreamMode.Read);
                     StreamReader sReader = new StreamReader(cStream);
-                    string val = sReader.ReadLine();
+                    string val = sReader.ReadToEnd();
                     sReader.Close();
                     cStream.Close();
-                    return val;
+                    // EncodeData ends the text with one line break, which is not part of it.
+                    return val.EndsWith("\r\n") ? val.Remove(val.Length - 2) : val.Remove(val.Length - 1);
                 }
             }
             catch { return ""; }

@@ -191,8 +191,11 @@ namespace Faster.GameUtility
             string str2 = "mediaIndexes";
             int startIndex = strData.IndexOf(str1) + str1.Length;
             int endIndex = strData.IndexOf(str2);
-            // "mediaIndexes" must appear after the end of "userIndexes", or Substring throws
-            // ArgumentOutOfRangeException.
+            // Without "userIndexes" followed by "mediaIndexes" the reply holds no index.
+            if (strData.IndexOf(str1) < 0 || endIndex < startIndex)
+            {
+                return null;
+            }
             string str3 = strData.Substring(startIndex, endIndex - startIndex);
             string[] strArray = str3.Split(new char[] { ',' });
             // StringToInt stops at the first non-digit, so trailing bytes after the last number

@@ -26,9 +26,7 @@ namespace Faster.GameUtility
 
             foreach (AMFHeader Hdr in Msg.Headers)
             {
-                // BinaryWriter.Write(string) prefixes the key with a 7-bit-encoded length, not the
-                // two-byte prefix that WriteUTF uses.
-                Write (Hdr.Key);
+                WriteUTF (Hdr.Key);
                 Write (Hdr.Required);
                 // -1 as an int is four FF bytes, so byte order does not matter here.
                 Write (-1);
@@ -57,7 +55,7 @@ namespace Faster.GameUtility
                 if (typeof (string) == V.GetType ())
                 {
                     string Str = (string)V;
-                    if (Str.Length > ushort.MaxValue)
+                    if (System.Text.Encoding.UTF8.GetByteCount (Str) <= ushort.MaxValue)
                     {
                         Write ((byte)AMFDataTypes.String);
                         WriteUTF (Str);
@@ -196,7 +194,7 @@ namespace Faster.GameUtility
         private void WriteDictionary (IDictionary V)
         {
             // A four-byte count comes first, then key/value pairs, with keys written through
-            // ToString.
+            // ToString, then the object-end sequence.
             WriteUInt32 ((uint)V.Count);
 
             IDictionaryEnumerator IE = V.GetEnumerator ();
@@ -206,6 +204,7 @@ namespace Faster.GameUtility
                 WriteUTF (IE.Key.ToString ());
                 WriteData (IE.Value);
             }
+            WriteObjectEnd ();
         }
 
         private void WriteCollection (ICollection V)

@@ -19,7 +19,7 @@ namespace Faster.GameUtility
 
         private Type netType;
         private Type typedArrayType;
-        private object[] typedArray;
+        private Array typedArray;
         private object item;
         private Type itemType;
 
@@ -40,7 +40,7 @@ namespace Faster.GameUtility
         {
             get { return netType; }
         }
-        public object[] TypedArray
+        public Array TypedArray
         {
             get { return typedArray; }
         }
@@ -97,8 +97,7 @@ namespace Faster.GameUtility
         internal bool IsTypedArray ()
         {
             // Result is cached. A non-empty ArrayList whose elements share one exact runtime type
-            // becomes an array of that type. A null element throws NullReferenceException, and a
-            // value-type element type makes the object[] cast throw InvalidCastException.
+            // becomes an array of that type. A list holding a null is not a typed array.
             if (isTypedArray.HasValue)
             {
                 return isTypedArray.Value;
@@ -107,16 +106,16 @@ namespace Faster.GameUtility
             if (array != null && array.Count != 0)
             {
                 isEmptyOrNotList = false;
-                Type elementType = array[0].GetType ();
-                for (int i = 1; i < array.Count; i++)
+                Type elementType = array[0] == null ? null : array[0].GetType ();
+                for (int i = 0; i < array.Count; i++)
                 {
-                    if (!elementType.Equals (array[i].GetType ()))
+                    if (array[i] == null || !elementType.Equals (array[i].GetType ()))
                     {
                         isTypedArray = false;
                         return false;
                     }
                 }
-                typedArray = (object[]) array.ToArray (elementType);
+                typedArray = array.ToArray (elementType);
                 typedArrayType = typedArray.GetType ();
                 isTypedArray = true;
                 return true;

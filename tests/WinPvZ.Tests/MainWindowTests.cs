@@ -102,6 +102,20 @@ namespace WinPvZ.Tests
         }
 
         [Fact]
+        public void AddressesCookiesAndLoginDataAreReadWhole()
+        {
+            Assert.Equal("https://s1.game.test", Faster.GameBLL.IEHelper.GetDomain("https://s1.game.test/pvz/index.php"));
+            foreach (string url in new[] { GameWorld.Domain, "https://s1.game.test/pvz/index.php" })
+            {
+                System.Net.CookieCollection cookies = Faster.GameBLL.RequestHelper.GetCookieContainer(GameWorld.Tester + "; token=YWI=", url)
+                    .GetCookies(new Uri(url));
+                Assert.Equal("tester10001", cookies["PHPSESSID"].Value);
+                Assert.Equal("YWI=", cookies["token"].Value);
+            }
+            Assert.Equal("a=1\nb=2", Faster.GameBLL.Utility.DecodeData(Faster.GameBLL.Utility.EncodeData("a=1\nb=2")));
+        }
+
+        [Fact]
         public void OpensWithItsAccountsWhereTheHotKeyIsNotAvailable()
         {
             using (frmMain main = OpenWithTester())
