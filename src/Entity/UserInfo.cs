@@ -833,7 +833,7 @@ namespace Faster.Entity
 							plant = GetPlantInfo(mainplantinfo.PlantID);
 
 							//血量低于预设值 && 也未加入(重复加入会导致重复种植)
-							if(plant.GetHPPercent() < Settings.HuntingSeting.OtherPlantingBlood && !result.Contains(plant) && !newresult.Contains(plant))
+							if(plant != null && plant.GetHPPercent() < Settings.HuntingSeting.OtherPlantingBlood && !result.Contains(plant) && !newresult.Contains(plant))
 							{
 								newresult.Add(plant);
 							}

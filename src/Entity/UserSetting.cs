@@ -210,6 +210,8 @@ namespace Faster.Entity
 			DuplicateSetting = new Faster.WinPvZ.Entity.DuplicateSetting();
 			InnerWarSetting = new Faster.WinPvZ.Entity.InnerWarSettting();
 			StoneSetting = new Faster.WinPvZ.Entity.StoneSetting();
+			AutoBuyProps = new List<PropsInfo>();
+			AutoUsePropsList = new List<PropsInfo>();
 			// The default windows are 06:30–08:30, 11:50–14:30 and 17:10–19:30. All share one
 			// fixed date, so only the time of day differs.
 			FightStartTime1 = new DateTime(2000, 1, 1, 6, 30, 0);

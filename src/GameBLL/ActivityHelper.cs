@@ -46,7 +46,7 @@ namespace Faster.GameBLL
             AMFMessage res = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, postParams);
 
             ActivityInfo info = new ActivityInfo();
-            if (res != null)
+            if (res != null && res.Bodies[0].Content is ASObject)
             {
                 ASObject reso = res.Bodies[0].Content as ASObject;
                 if (reso.ContainsKey("allAPoint"))
@@ -322,7 +322,7 @@ namespace Faster.GameBLL
 
             AMFMessage res = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, postParams);
             SignInfo info = new SignInfo();
-            if (res != null)
+            if (res != null && res.Bodies[0].Content is ASObject)
             {
                 ASObject reso = res.Bodies[0].Content as ASObject;
                 if (reso.ContainsKey("signs"))

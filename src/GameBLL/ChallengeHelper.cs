@@ -556,9 +556,9 @@ namespace Faster.GameBLL
             FluorineFx.IO.AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
             if (message != null)
             {
-                // Success depends on the string form of the first body being exactly "true". Any
-                // other reply, or no reply at all, gives false.
-                result = message.Bodies[0].Content.ToString() == "true";
+                // Success is a first body of true, as a Boolean or as the string "true". Any other
+                // reply, or no reply at all, gives false.
+                result = message.Bodies[0].Content.ToString().ToLower() == "true";
             }
             return result;
         }

@@ -49,22 +49,25 @@ namespace Faster.GameBLL
         /// </summary>
         public void AddIncome(long userid, long friend, IncomeType type, int income)
         {
-            if (moneyList.ContainsKey(userid))
+            lock (locker)
             {
-                if (moneyList[userid].ContainsKey(friend))
+                if (moneyList.ContainsKey(userid))
                 {
-                    moneyList[userid][friend] += income;
+                    if (moneyList[userid].ContainsKey(friend))
+                    {
+                        moneyList[userid][friend] += income;
+                    }
+                    else
+                    {
+                        moneyList[userid].Add(friend, income);
+                    }
                 }
                 else
                 {
-                    moneyList[userid].Add(friend, income);
+                    Dictionary<long, int> list = new Dictionary<long, int>();
+                    list.Add(friend, income);
+                    moneyList.Add(userid, list);
                 }
-            }
-            else
-            {
-                Dictionary<long, int> list = new Dictionary<long, int>();
-                list.Add(friend, income);
-                moneyList.Add(userid, list);
             }
         }
 
@@ -73,15 +76,18 @@ namespace Faster.GameBLL
         /// </summary>
         public int GetIncome(long userid, long friend, IncomeType type)
         {
-            if (!moneyList.ContainsKey(userid))
+            lock (locker)
             {
-                return 0;
+                if (!moneyList.ContainsKey(userid))
+                {
+                    return 0;
+                }
+                if (!moneyList[userid].ContainsKey(friend))
+                {
+                    return 0;
+                }
+                return moneyList[userid][friend];
             }
-            if (!moneyList[userid].ContainsKey(friend))
-            {
-                return 0;
-            }
-            return moneyList[userid][friend];
         }
     }
 }

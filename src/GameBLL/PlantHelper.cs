@@ -162,9 +162,8 @@ namespace Faster.GameBLL
                 // references into Plants.
                 this.User.Plants.Sort(new Comparison<PlantInfo>(PlantHelper.ComparePlants));
                 XmlNode node2 = document.SelectSingleNode("/root/warehouse/organisms/organisms_arena");
-                // If the arena node is absent, node2 is null and this throws. The catch then logs
-                // it, and TerritoryPlants stays empty.
-                for (int j = 0; j < node2.Attributes.Count; j++)
+                // An absent arena or territory node gives no plants of that kind.
+                for (int j = 0; node2 != null && j < node2.Attributes.Count; j++)
                 {
                     if (node2.Attributes[j].Name == "ids")
                     {
@@ -184,7 +183,7 @@ namespace Faster.GameBLL
                     }
                 }
                 XmlNode node3 = document.SelectSingleNode("/root/warehouse/organisms/organisms_territory");
-                for (int k = 0; k < node3.Attributes.Count; k++)
+                for (int k = 0; node3 != null && k < node3.Attributes.Count; k++)
                 {
                     if (node3.Attributes[k].Name == "ids")
                     {

@@ -36,7 +36,7 @@ namespace Faster.GameBLL
             if (message2 != null)
             {
                 ASObject obj2 = message2.Bodies[0].Content as ASObject;
-                if (obj2.ContainsKey("status") && (obj2["status"].ToString() == "success"))
+                if (obj2 != null && obj2.ContainsKey("status") && (obj2["status"].ToString() == "success"))
                 {
                     return true;
                 }
@@ -127,7 +127,7 @@ namespace Faster.GameBLL
             if (message2 != null)
             {
                 ASObject obj2 = message2.Bodies[0].Content as ASObject;
-                if (obj2.ContainsKey("goods"))
+                if (obj2 != null && obj2.ContainsKey("goods"))
                 {
                     object[] goods = obj2["goods"] as object[];
                     if ((goods != null) && (goods.Length > 0))

@@ -146,8 +146,8 @@ namespace Faster.GameBLL
             List<PropsInfo> r = new List<PropsInfo>();
             TaskStatus ts = GetDuty();
             // The loop keeps accepting tasks and collecting rewards until the server reports no
-            // task. It returns early on an unfinished task, and the state is queried again after
-            // every accept or claim.
+            // task. It returns early on an unfinished task or a refused accept, and the state is
+            // queried again after every accept or claim.
             while (ts != TaskStatus.NotTask)
             {
                 switch (ts)
@@ -155,7 +155,10 @@ namespace Faster.GameBLL
                     case TaskStatus.UnFinish:// 未完成
                         return r;
                     case TaskStatus.NotAccept:// 为接任务
-                        AcceptedDuty();
+                        if (!AcceptedDuty())
+                        {
+                            return r;
+                        }
                         ts = GetDuty();
                         break;
                     case TaskStatus.Finish:// 已完成
@@ -201,7 +204,7 @@ namespace Faster.GameBLL
                 }
                 if (r.ContainsKey("is_up"))
                 {
-                    viptemp.IsUp = (r["is_up"].ToString() == "true");
+                    viptemp.IsUp = (r["is_up"].ToString().ToLower() == "true");
                 }
 
                 if (r.ContainsKey("tools"))

@@ -721,9 +721,10 @@ namespace Faster.GameBLL
                 {
                     val1 = input.Substring(index, tmpIndex - index + 1);
                     short asciinum;
-                    // The first three characters are skipped and the remainder is parsed as hex.
-                    // For "&#x1F;", "1F" gives 31, which is inside the replaced ranges.
-                    if (Int16.TryParse(val1.Substring(3, tmpIndex - index - 3), System.Globalization.NumberStyles.AllowHexSpecifier, null, out asciinum))
+                    // "&#x1F;" is read as hex and "&#31;" as decimal; both give 31, which is inside
+                    // the replaced ranges.
+                    int skip = val1.StartsWith("&#x") || val1.StartsWith("&#X") ? 3 : 2;
+                    if (Int16.TryParse(val1.Substring(skip, tmpIndex - index - skip), skip == 3 ? System.Globalization.NumberStyles.AllowHexSpecifier : System.Globalization.NumberStyles.None, null, out asciinum))
                     {
                         // This range also includes 32 (space), unlike the filters above, which
                         // stop at 31.
@@ -1097,7 +1098,7 @@ namespace Faster.GameBLL
             byte[] postData = post.Message.ToArray();
             FluorineFx.IO.AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, postData);
             ExecuteResult result = new ExecuteResult();
-            if (message != null)
+            if (message != null && message.Bodies[0].Content is FluorineFx.ASObject)
             {
                 FluorineFx.ASObject obj = message.Bodies[0].Content as FluorineFx.ASObject;
                 // Success means the reply reports money or experience. Casting the long to int
@@ -1134,7 +1135,7 @@ namespace Faster.GameBLL
             byte[] postData = post.Message.ToArray();
             FluorineFx.IO.AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, postData);
             ExecuteResult result = new ExecuteResult();
-            if (message != null)
+            if (message != null && message.Bodies[0].Content is FluorineFx.ASObject)
             {
                 FluorineFx.ASObject obj = message.Bodies[0].Content as FluorineFx.ASObject;
                 if (obj.ContainsKey("money"))
@@ -1449,7 +1450,7 @@ namespace Faster.GameBLL
             post.AddBody(body1);
             byte[] postData = post.Message.ToArray();
             FluorineFx.IO.AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, postData);
-            if (message != null)
+            if (message != null && message.Bodies[0].Content is FluorineFx.ASObject)
             {
                 FluorineFx.ASObject obj = message.Bodies[0].Content as FluorineFx.ASObject;
                 // Success is judged only by the presence of a "tools" key. The items received are
@@ -1502,10 +1503,10 @@ namespace Faster.GameBLL
             byte[] postData = post.Message.ToArray();
             FluorineFx.IO.AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, postData);
             List<PropsInfo> list = new List<PropsInfo>();
-            if (message != null)
+            if (message != null && message.Bodies[0].Content is FluorineFx.ASObject)
             {
                 FluorineFx.ASObject obj = message.Bodies[0].Content as FluorineFx.ASObject;
-                if (obj.ContainsKey("tools"))
+                if (obj.ContainsKey("tools") && obj["tools"] is object[])
                 {
                     object[] objs = obj["tools"] as object[];
                     foreach (FluorineFx.ASObject o in objs)
@@ -1642,7 +1643,7 @@ namespace Faster.GameBLL
                 FluorineFx.ASObject obj = message.Bodies[0].Content as FluorineFx.ASObject;
                 // The stop is marked successful only when the reward reports money or user
                 // experience.
-                if (obj != null && obj.ContainsKey("reward"))
+                if (obj != null && obj.ContainsKey("reward") && obj["reward"] is FluorineFx.ASObject)
                 {
                     FluorineFx.ASObject objReward = obj["reward"] as FluorineFx.ASObject;
                     if (objReward.ContainsKey("money"))

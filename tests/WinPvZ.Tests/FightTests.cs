@@ -99,7 +99,9 @@ namespace WinPvZ.Tests
         public void DuplicateFightsEachCaveItsTimesWithTheHighestLevelsFirst()
         {
             Settings.AutoFB = true;
-            Settings.DuplicateSetting.CaveSetting.Add(new DuplicateCaveSetting { ID = 1, Name = "副本1", OpenCaves = 4, ChallengeTimes = 2, FightingLeastCount = 2, Plants = Plants(503, 504) });
+            // Plant 999, which the account no longer has, is passed over, also by the bottle check.
+            Settings.DuplicateSetting.CaveSetting.Add(new DuplicateCaveSetting { ID = 1, Name = "副本1", OpenCaves = 4, ChallengeTimes = 2, FightingLeastCount = 2,
+                Plants = Plants(503, 504).Concat(new[] { new PlantInfo { PlantID = 999 } }).ToList(), AutoUseSmallBottles = true });
             run.Duplicate();
             Assert.Equal(2, log.Count(l => l == "Tester(35) 挑战副本 副本1(1),出战植物 [寒冰射手(30),双发射手(20)] 成功,获得物品:中级血瓶(1)"));
             Assert.Equal(2, Settings.DuplicateSetting.TodayChallengeTimes);
@@ -120,8 +122,10 @@ namespace WinPvZ.Tests
         public void ZombieMineIsFoughtWhileTimesAreLeft()
         {
             Settings.AutoZombie = true;
+            run.User.StoneFBCount = 5;
             run.Zombie();
             Assert.Equal(3, log.Count(l => l.StartsWith("Tester(35) 攻击矿坑夺宝 矿坑僵尸(1),")));
+            Assert.Equal(5, run.User.StoneFBCount);
             Assert.Equal(0, Tester.ZombieTimes);
         }
 

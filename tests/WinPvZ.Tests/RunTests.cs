@@ -46,6 +46,11 @@ namespace WinPvZ.Tests
         {
             run.User.Settings.PlantingPlants.Add(run.User.GetPlantInfo(502));
             run.User.Settings.PlantingFriends.Add(new FriendInfo { FriendID = -1 });
+            // With no hunting left, 502 goes out although a hole lists it, and the hole's main plant
+            // that the account no longer has is passed over.
+            run.User.LeftHuntingTimes = 0;
+            run.User.Settings.AutoHunting = run.User.Settings.HuntingSeting.EnableOtherPlanting = true;
+            run.User.Settings.HuntingSeting.HoleSetting.Add(new HoleSettingInfo { IsInUse = true, MainPlant = new List<PlantInfo> { run.User.GetPlantInfo(502), new PlantInfo { PlantID = 999 } } });
             run.Planting();
             Assert.Equal(10002, Plant(502).Garden);
             Assert.Equal(2, Plant(502).X);

@@ -57,7 +57,6 @@ namespace Faster.WinPvZ.GameBLL
                 if (reso.ContainsKey("count"))
                 {
                     count = Utility.ToInt32(reso["count"].ToString(), 0);
-                    user.StoneFBCount = count;
                 }
             }
 

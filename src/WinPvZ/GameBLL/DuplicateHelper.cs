@@ -236,9 +236,8 @@ namespace Faster.WinPvZ.GameBLL
                     }
                 }
             }
-            // Backups are tried only if the width last examined would still fit. If no main plant
-            // was examined, that width is 1.
-            if ((space + plantspace) <= cave.OpenCaves)
+            // Backups are tried while a cell is free; each backup is then checked for its own width.
+            if (space < cave.OpenCaves)
             {
                 //取出 备用植物
                 foreach (PlantInfo p in cave.BackupPlants)
@@ -396,7 +395,7 @@ namespace Faster.WinPvZ.GameBLL
             PlantInfo plant;
             foreach (PlantInfo p in holeSetting.Plants)
             {
-                plant = User.GetPlantInfo(p.PlantID);
+                plant = p == null ? null : User.GetPlantInfo(p.PlantID);
                 if (plant != null && plant.StayAt <= 0)
                 {
                     if (holeSetting.AutoUseBigBottles && plant.GetHPPercent() < holeSetting.BigBottlesPercent)

@@ -44,7 +44,7 @@ namespace Faster.WinPvZ.GameBLL
              
             byte[] postData = dataBlock.Message.ToArray();
             AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, postData);
-            if (message != null)
+            if (message != null && message.Bodies[0].Content is ASObject)
             {
                 ASObject content = message.Bodies[0].Content  as ASObject;
                 if (content.ContainsKey("registrationLowestLevel"))
@@ -83,9 +83,9 @@ namespace Faster.WinPvZ.GameBLL
             AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, postData);
             if (message != null)
             {
-                // Success only when the reply body prints exactly as "true". Anything else,
-                // including no reply, counts as failure.
-                if (message.Bodies[0].Content.ToString() == "true")
+                // Success only when the reply body is true, as a Boolean or as the string "true".
+                // Anything else, including no reply, counts as failure.
+                if (message.Bodies[0].Content.ToString().ToLower() == "true")
                 {
                     return true;
                 }
