@@ -65,6 +65,11 @@ namespace Faster.WinPvZ
 			{
 				return true;
 			}
+			// An address without "http" is refused, as the load shows only such addresses.
+			if (text.IndexOf("http") < 0)
+			{
+				return false;
+			}
 			User.Settings.SignUrl = text;
 			return true;
 		}

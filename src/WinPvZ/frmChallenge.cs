@@ -100,7 +100,8 @@ namespace Faster.WinPvZ
 
 		/// <summary>
 		/// Turns "H:MM" into a time on a fixed date, where only hour and minute count. "3:45" gives
-		/// 03:45. Text that does not split into exactly two parts returns baseTime unchanged.
+		/// 03:45. Text that does not split into exactly two parts, or an hour or minute out of
+		/// range, returns baseTime unchanged.
 		/// </summary>
 		private DateTime setUserTime(DateTime baseTime, string text)
 		{
@@ -109,7 +110,13 @@ namespace Faster.WinPvZ
 			{
 				return baseTime;
 			}
-			DateTime result = new DateTime(2000, 1, 1, Utility.ToInt32(array[0], baseTime.Hour), Utility.ToInt32(array[1], baseTime.Minute), 0);
+			int hour = Utility.ToInt32(array[0], baseTime.Hour);
+			int minute = Utility.ToInt32(array[1], baseTime.Minute);
+			if (hour < 0 || hour > 23 || minute < 0 || minute > 59)
+			{
+				return baseTime;
+			}
+			DateTime result = new DateTime(2000, 1, 1, hour, minute, 0);
 			return result;
 		}
 

@@ -31,9 +31,11 @@ namespace Faster.WinPvZ
 
             SetButtonsStatus(false);
 
-            ckbTotalTimes.Checked = User.Settings.DuplicateSetting.EnableTotalTimes;
-            ckbAutoUseBook.Checked = User.Settings.DuplicateSetting.AutoUseBook;
-            txtTotalTimes.Text = User.Settings.DuplicateSetting.TotalTimes.ToString();
+            // Without a saved setting the defaults of a new one are shown.
+            DuplicateSetting setting = User.Settings.DuplicateSetting ?? new DuplicateSetting();
+            ckbTotalTimes.Checked = setting.EnableTotalTimes;
+            ckbAutoUseBook.Checked = setting.AutoUseBook;
+            txtTotalTimes.Text = setting.TotalTimes.ToString();
 
             ContextMenu mnu = new ContextMenu();
 

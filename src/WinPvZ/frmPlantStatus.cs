@@ -326,8 +326,8 @@ namespace Faster.WinPvZ
 			List<FriendInfo> friends = user.Friends;
 			FriendInfo friendInfo = null;
 			bool flag = false;
-			// Auto mode is stopped before planting and restarted after a planting attempt for VIP
-			// users with AutoGardenAuto set.
+			// Auto mode is stopped before planting and restarted after it, whatever the result, for
+			// VIP users with AutoGardenAuto set.
 			if (user.Settings.AutoGardenAuto && user.IsVip)
 			{
 				userInfoHelper.StopAuto();
@@ -341,7 +341,7 @@ namespace Faster.WinPvZ
 			for (int i = 0; i < friends.Count; i++)
 			{
 				friendInfo = friends[i];
-				if (flag || user.Settings.PlantingFriends.Contains(friendInfo))
+				if (flag || (user.Settings.PlantingFriends != null && user.Settings.PlantingFriends.Contains(friendInfo)))
 				{
 					try
 					{
@@ -398,6 +398,10 @@ namespace Faster.WinPvZ
 						}
 					}
 				}
+			}
+			if (user.Settings.AutoGardenAuto && user.IsVip)
+			{
+				userInfoHelper.StartAuto();
 			}
 			MessageBox.Show("种植失败!");
 		}

@@ -74,6 +74,8 @@ namespace Faster.WinPvZ
 
         private void comboBoxType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // An item picked in the shop shown before is not in the new list.
+            this.SelectID = 0;
             this.LoadProps();
         }
 

@@ -57,9 +57,11 @@ namespace Faster.WinPvZ
             // button handlers can read CurrentCaveSetting without a null check.
             SetButtonsStatus(false);
 
-            ckbTotalTimes.Checked = User.Settings.StoneSetting.EnableTotalTimes;
-            ckbAutoUseBook.Checked = User.Settings.StoneSetting.AutoUseBook;
-            txtTotalTimes.Text = User.Settings.StoneSetting.TotalTimes.ToString();
+            // Without a saved setting the defaults of a new one are shown.
+            StoneSetting setting = User.Settings.StoneSetting ?? new StoneSetting();
+            ckbTotalTimes.Checked = setting.EnableTotalTimes;
+            ckbAutoUseBook.Checked = setting.AutoUseBook;
+            txtTotalTimes.Text = setting.TotalTimes.ToString();
 
             #region 右键菜单
             System.Windows.Forms.ContextMenu listmenu = new System.Windows.Forms.ContextMenu();

@@ -31,9 +31,8 @@ namespace Faster.WinPvZ
                 // clearing checked with 7 days.
                 return;
             }
-            // Non-numeric text throws FormatException, and values beyond the int range throw
-            // OverflowException.
-            int clearDays = Convert.ToInt32(clearDaysValue);
+            // Text that is not a number counts as 0, as frmMain reads it when clearing logs.
+            int clearDays = Faster.GameBLL.Utility.ToInt32(clearDaysValue, 0);
             // Zero means log clearing is off, matching the closing handler, which stores "0"
             // whenever the box is unchecked.
             if (clearDays == 0)

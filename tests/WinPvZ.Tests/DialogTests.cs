@@ -101,12 +101,15 @@ namespace WinPvZ.Tests
             {
                 enabled = Dialogs.Find<CheckBox>(form, "checkBoxChallengeNumber").Enabled;
                 Dialogs.Find<TextBox>(form, "txtChallengeNumber").Text = "10";
+                Dialogs.Find<TextBox>(form, "txtChanllengeTime").Text = "25:00";
                 form.Close();
             }));
             Assert.False(enabled);
             Assert.Equal(new[] { "未注册版每天最多打4场" }, said);
             Assert.True(user.Settings.EnableChallengeTotalNumber);
             Assert.Equal(4, user.Settings.ChallengeTotalNumber);
+            // An hour past 23 keeps the time as it was.
+            Assert.Equal(new System.DateTime(2000, 1, 1, 3, 45, 0), user.Settings.ChallengeTime);
         }
 
         [Fact]
@@ -140,6 +143,9 @@ namespace WinPvZ.Tests
                 form.SelectPlantName = "豌豆射手";
                 form.StayAt = "";
                 Dialogs.Click(form, "btnBottles");
+                // No planting friend is set, so planting fails, and the VIP's auto mode is started again.
+                form.User.Settings.AutoGardenAuto = form.User.IsVip = true;
+                Dialogs.Click(form, "btnPlanting");
                 Dialogs.Click(form, "btnEvolution");
                 form.Close();
             }).On<frmEvolution>(form =>
@@ -148,7 +154,8 @@ namespace WinPvZ.Tests
                 targets = Dialogs.Find<ComboBox>(form, "listTargetPlant").Items.Count;
                 form.Close();
             }));
-            Assert.Equal(new[] { "你确定对 豌豆射手 使用 小血瓶?", "使用血瓶成功!" }, said);
+            Assert.Equal(new[] { "你确定对 豌豆射手 使用 小血瓶?", "使用血瓶成功!", "你确定种植 豌豆射手?", "种植失败!" }, said);
+            Assert.True(Tester.Auto);
             Assert.Equal(4, Tester.Tool(13));
             Assert.Equal("豌豆射手(12)", original);
             Assert.Equal(0, targets);
@@ -207,6 +214,22 @@ namespace WinPvZ.Tests
             KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(file, ConfigurationUserLevel.None).AppSettings.Settings;
             Assert.Equal("0", settings["ClearLogDays"].Value);
             Assert.Equal("0", settings["EnableHotKey"].Value);
+            // Days that are not a number, as typed into the box, open as log clearing off at the next start.
+            System.AppDomain domain = MainWindowTests.StartWith("ClearLogDays", "七天", OpenSysSettingInThisDomain);
+            Assert.Equal("False", domain.GetData("ClearLog"));
+            System.AppDomain.Unload(domain);
+        }
+
+        private static void OpenSysSettingInThisDomain()
+        {
+            using (frmMain main = MainWindowTests.Open())
+            {
+                new Dialogs().On<frmSysSetting>(form =>
+                {
+                    System.AppDomain.CurrentDomain.SetData("ClearLog", Dialogs.Find<CheckBox>(form, "ckbClearLog").Checked.ToString());
+                    form.Close();
+                }).Run(() => MainWindowTests.Menu(main, "mnuSysSetting"));
+            }
         }
     }
 }

@@ -122,17 +122,26 @@ namespace WinPvZ.Tests
             {
                 main.Close();
             }
-            // The program reads EnableHotKey from its config file at start: a new domain starts with EnableHotKey=1 there.
-            string config = Path.Combine(Path.GetTempPath(), "WinPvZ.HotKey.config");
-            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
-                .Replace("\"EnableHotKey\" value=\"0\"", "\"EnableHotKey\" value=\"1\""));
-            AppDomain domain = AppDomain.CreateDomain("HotKey", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            domain.DoCallBack(OpenInThisDomain);
+            AppDomain domain = StartWith("EnableHotKey", "1", OpenInThisDomain);
             Assert.Equal("1", domain.GetData("EnableHotKey"));
             Assert.Equal("Tester(35)", domain.GetData("Accounts"));
             Assert.Contains("快捷键不可用:", (string)domain.GetData("Log"));
             AppDomain.Unload(domain);
+        }
+
+        /// <summary>
+        /// The program reads its settings from its config file at start: the callback runs in a new domain that starts
+        /// with the setting's value there.
+        /// </summary>
+        internal static AppDomain StartWith(string key, string value, CrossAppDomainDelegate callback)
+        {
+            string config = Path.Combine(Path.GetTempPath(), "WinPvZ." + key + ".config");
+            File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile),
+                "\"" + key + "\" value=\"[^\"]*\"", "\"" + key + "\" value=\"" + value + "\""));
+            AppDomain domain = AppDomain.CreateDomain(key, null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            domain.DoCallBack(callback);
+            return domain;
         }
 
         private static void OpenInThisDomain()
