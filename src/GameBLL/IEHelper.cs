@@ -278,9 +278,10 @@ namespace Faster.GameBLL
                 return "";
             }
             url = url.Replace("\\", "/");
-            if (url.IndexOf("/", url.IndexOf("//") + 2) > -1)
+            int hostEnd = url.IndexOf("/", url.IndexOf("//") + 2);
+            if (hostEnd > -1)
             {
-                url = url.Substring(0, url.IndexOf("/", url.IndexOf("//") + 2));
+                url = url.Substring(0, hostEnd);
             }
 
             return url;

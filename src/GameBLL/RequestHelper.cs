@@ -298,9 +298,10 @@ namespace Faster.GameBLL
             url = url.Substring(url.IndexOf("//") + 2);
             // Backslashes count as path separators when finding the end of the host.
             url = url.Replace("\\", "/");
-            if (url.IndexOf("/") > -1)
+            int hostEnd = url.IndexOf("/");
+            if (hostEnd > -1)
             {
-                url = url.Substring(0, url.IndexOf("/"));
+                url = url.Substring(0, hostEnd);
             }
             return url;
         }
