@@ -1,7 +1,7 @@
 namespace Faster.GameUtility
 {
     /// <summary>
-    /// AMF0 type markers, as AMFDeserializer reads them
+    /// AMF0 type markers, as AMFDeserializer reads them and AMFSerializer writes them
     /// </summary>
     public enum AMFDataType : byte
     {

@@ -48,7 +48,7 @@ namespace Faster.GameUtility
         private void WriteData (object V)
         {
             // Type checks run in order and the first match picks the marker. IDictionary is tested
-            // before ICollection, so dictionaries go out as Array. Both null and DBNull become
+            // before ICollection, so dictionaries go out as MixedArray. Both null and DBNull become
             // Null.
             if (null != V && V != DBNull.Value)
             {
@@ -57,34 +57,34 @@ namespace Faster.GameUtility
                     string Str = (string)V;
                     if (System.Text.Encoding.UTF8.GetByteCount (Str) <= ushort.MaxValue)
                     {
-                        Write ((byte)AMFDataTypes.String);
+                        Write ((byte)AMFDataType.String);
                         WriteUTF (Str);
                     }
                     else
                     {
-                        Write ((byte)AMFDataTypes.LongString);
+                        Write ((byte)AMFDataType.LongString);
                         WriteLongUTF (Str);
                     }
                 }
                 else if (typeof (char) == V.GetType ())
                 {
-                    Write ((byte)AMFDataTypes.String);
+                    Write ((byte)AMFDataType.String);
                     WriteUTF (((char)V).ToString ());
                 }
                 else if (typeof (bool) == V.GetType ())
                 {
 
-                    Write ((byte)AMFDataTypes.Boolean);
+                    Write ((byte)AMFDataType.Boolean);
                     Write ((bool)V);
                 }
                 else if (typeof (DateTime) == V.GetType ())
                 {
-                    Write ((byte)AMFDataTypes.Date);
+                    Write ((byte)AMFDataType.Date);
                     WriteDate ((DateTime)V);
                 }
                 else if (IsNumeric (V))
                 {
-                    Write ((byte)AMFDataTypes.Number);
+                    Write ((byte)AMFDataType.Number);
                     // The value goes through its text form under the current culture before
                     // becoming a double.
                     double D = Convert.ToDouble (V.ToString ());
@@ -92,40 +92,40 @@ namespace Faster.GameUtility
                 }
                 else if (V is XmlDocument)
                 {
-                    Write ((byte)AMFDataTypes.Xml);
+                    Write ((byte)AMFDataType.Xml);
                     WriteLongUTF (((XmlDocument)V).OuterXml);
                 }
                 else if (V is IDictionary)
                 {
-                    Write ((byte)AMFDataTypes.Array);
+                    Write ((byte)AMFDataType.MixedArray);
                     WriteDictionary ((IDictionary)V);
                 }
                 else if (V is ICollection)
                 {              
-                    Write((byte)AMFDataTypes.StrictArray);
+                    Write((byte)AMFDataType.Array);
                     WriteCollection((ICollection)V);
                 }
                 else if (V.GetType().IsArray)
                 {
                     ArrayList a = new ArrayList((ICollection)(object[])V);
-                    Write((byte)AMFDataTypes.StrictArray);
+                    Write((byte)AMFDataType.Array);
                     WriteCollection(a);
                 }
                 else if (V is ErrorMessage)
                 {
-                    Write((byte)AMFDataTypes.Typed);
+                    Write((byte)AMFDataType.TypedObject);
                     WriteErrorMessage((ErrorMessage)V);
                 }
                 else
                 {
-                    Write((byte)AMFDataTypes.Typed);
+                    Write((byte)AMFDataType.TypedObject);
                     WriteTypedObject(V);
                 }
 
             }
             else
             {
-                Write ((byte)AMFDataTypes.Null);
+                Write ((byte)AMFDataType.Null);
             }
         }
 
@@ -139,26 +139,26 @@ namespace Faster.GameUtility
             WriteUTF(V.GetType().FullName);
             //level
             WriteUTF("level");
-            Write((byte)AMFDataTypes.String);
+            Write((byte)AMFDataType.String);
             WriteUTF(V.Level);
             //code
             WriteUTF("code");
-            Write((byte)AMFDataTypes.String);
+            Write((byte)AMFDataType.String);
             WriteUTF(V.Code);
 
             //details
             WriteUTF("details");
-            Write((byte)AMFDataTypes.String);
+            Write((byte)AMFDataType.String);
             WriteUTF(V.Details);
 
             //description
             WriteUTF("description");
-            Write((byte)AMFDataTypes.String);
+            Write((byte)AMFDataType.String);
             WriteUTF(V.Description);
 
             //type
             WriteUTF("type");
-            Write((byte)AMFDataTypes.String);
+            Write((byte)AMFDataType.String);
             WriteUTF(V.Type);
             WriteObjectEnd();
 
@@ -186,9 +186,9 @@ namespace Faster.GameUtility
 
         private void WriteObjectEnd ()
         {
-            // An empty name (two zero bytes) followed by the ObjectEnd marker closes an object.
+            // An empty name (two zero bytes) followed by the End marker closes an object.
             WriteUInt16 (0);
-            Write ((byte)AMFDataTypes.ObjectEnd);
+            Write ((byte)AMFDataType.End);
         }
 
         private void WriteDictionary (IDictionary V)
