@@ -78,7 +78,7 @@ namespace Faster.GameBLL
             }
         }
         /// <summary>
-        /// 追击最后最登录编码
+        /// 获取最后的登录编码
         /// </summary>
         /// <param name="strCode"></param>
         /// <param name="numCode"></param>
@@ -174,9 +174,8 @@ namespace Faster.GameBLL
             // Converting structure to IntPtr
             Marshal.StructureToPtr(struct_IPI, intptrStruct, true);
 
-            bool bReturn;
             // Sending proxy settings
-            bReturn = InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
+            InternetSetOption(IntPtr.Zero, INTERNET_OPTION_PROXY, intptrStruct, Marshal.SizeOf(struct_IPI));
             Marshal.FreeCoTaskMem(intptrStruct);
             Marshal.FreeHGlobal(struct_IPI.proxy);
             Marshal.FreeHGlobal(struct_IPI.proxyBypass);
@@ -185,7 +184,7 @@ namespace Faster.GameBLL
         /// 获取本机没有用的一个端口
         /// </summary>
         /// <returns></returns>
-        public static int GetCanUserPort()
+        public static int GetUnusedPort()
         {
             int port = 8081;
             while (TestPort(port.ToString()))
@@ -214,13 +213,11 @@ namespace Faster.GameBLL
             p.StandardInput.WriteLine("exit");
 
             StreamReader reader = p.StandardOutput;
-            string strinfo = "";
             string strPorts = "";
             string line = reader.ReadLine();
             int idx = 0;
             while (!reader.EndOfStream)
             {
-                strinfo += line + "\r\n";
                 idx++;
                 // The first eight output lines are treated as headers and skipped. Each remaining
                 // non-blank line is split on whitespace, and column 1 is its local address.
@@ -261,7 +258,7 @@ namespace Faster.GameBLL
                 string[] arrCookie = str.Split(new char[] { '=' }, 2);
                 if (arrCookie.Length == 2)
                 {
-                    InternetSetCookie(strurl, arrCookie[0].Trim().ToString(), arrCookie[1].Trim().ToString());
+                    InternetSetCookie(strurl, arrCookie[0].Trim(), arrCookie[1].Trim());
                 }
             }
         }
@@ -288,7 +285,7 @@ namespace Faster.GameBLL
         }
 
         /// <summary>
-        /// 获取指定域名的cookis
+        /// 获取指定域名的cookies
         /// </summary>
         /// <param name="url"></param>
         /// <returns></returns>
@@ -311,7 +308,7 @@ namespace Faster.GameBLL
                 string[] arrCookie = str.Split(new char[] { '=' }, 2);
                 if (arrCookie.Length == 2)
                 {
-                    InternetSetCookie(strurl, arrCookie[0].Trim().ToString(), "");
+                    InternetSetCookie(strurl, arrCookie[0].Trim(), "");
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace Faster.GameBLL
             Faster.GameUtility.AMFMessage message = null;
             try
             {
-                message = (Faster.GameUtility.AMFMessage)deserializer.Deserialize();
+                message = deserializer.Deserialize();
             }
             catch (Exception)
             {
@@ -264,7 +264,7 @@ namespace Faster.GameBLL
         /// <returns></returns>
         public static CookieContainer GetCookieContainer(string cookies, string url)
         {
-            CookieContainer CookieContainer = new CookieContainer();
+            CookieContainer container = new CookieContainer();
             // An empty string gives an empty container. A pair splits at its first '=', so
             // "a=1; b=x=y; c" yields a=1 and b=x=y, and a part without '=' is dropped.
             string[] pairs = cookies.Split(';');
@@ -275,18 +275,18 @@ namespace Faster.GameBLL
                 {
                     try
                     {
-                        Cookie cookie = new Cookie(pair[0].Trim().ToString(), pair[1].Trim().ToString());
+                        Cookie cookie = new Cookie(pair[0].Trim(), pair[1].Trim());
                         // Every cookie is bound to the url's host.
                         cookie.Domain = RequestHelper.GetDomain(url);
                         // Pairs the Cookie class rejects are skipped. A repeated name ends with
                         // its last value, since the container replaces a cookie with the same
                         // name, domain and path.
-                        CookieContainer.Add(cookie);
+                        container.Add(cookie);
                     }
                     catch { }
                 }
             }
-            return CookieContainer;
+            return container;
         }
         /// <summary>
         /// 获取域名

@@ -53,8 +53,7 @@ namespace Faster.GameUtility
                 return null;
             }
 
-            List<int> indexList = AnalyseBaiduIndex(readBytes);
-            return indexList;
+            return AnalyseBaiduIndex(readBytes);
 
         }
         public void AddTargetAndResponse(string target, string response)
@@ -78,19 +77,18 @@ namespace Faster.GameUtility
             Message.AddRange(amfpostdatabody.Content.ToArray());
         }
 
-        private static byte[] GetMessageBody(string a, string b, string e)
+        private static byte[] GetMessageBody(string keyword, string start, string end)
         {
             // No headers and one body: an array of three strings, namely the keyword, "0", and
             // "start|end".
-            AMFPostData postdata = new AMFPostData(Faster.GameUtility.AMFType.AMF3, 0, 1);
+            AMFPostData postdata = new AMFPostData(AMFType.AMF3, 0, 1);
             postdata.AddTargetAndResponse("DataAccessor.getIndexes", "/1");//baidu index特定的target
             AMFPostDataBody postdatabody = new AMFPostDataBody(DataType.Array, 3);
-            postdatabody.AddData(DataType.String, a);
+            postdatabody.AddData(DataType.String, keyword);
             postdatabody.AddData(DataType.String, "0");
-            postdatabody.AddData(DataType.String, b + "|" + e);
+            postdatabody.AddData(DataType.String, start + "|" + end);
             postdata.AddBody(postdatabody);
-            byte[] msg = postdata.Message.ToArray();
-            return msg;
+            return postdata.Message.ToArray();
         }
         /// <summary>
         /// 与服务器交互
@@ -110,9 +108,7 @@ namespace Faster.GameUtility
             // A fresh cookie container per call, so no cookies carry over between requests.
             request.CookieContainer = cookieJar;
             //要发送的字节流
-            byte[] AMFTranslatedPost = data;
-
-            request.ContentLength = AMFTranslatedPost.Length;
+            request.ContentLength = data.Length;
             //返回字节流
             byte[] sendbackbytes = null;
             // Any failure while sending or reading is swallowed, and the caller gets null.
@@ -120,7 +116,7 @@ namespace Faster.GameUtility
             {
                 using (Stream requestStream = request.GetRequestStream())
                 {
-                    requestStream.Write(AMFTranslatedPost, 0, AMFTranslatedPost.Length);
+                    requestStream.Write(data, 0, data.Length);
                 }
 
                 System.Net.HttpWebResponse HTTPresponse = (System.Net.HttpWebResponse)request.GetResponse();

@@ -70,8 +70,7 @@ namespace Faster.GameUtility
         }
         private void AddNumber(double value)
         {
-            byte[] my_bytes = new byte[8];
-            my_bytes = BitConverter.GetBytes(value);
+            byte[] my_bytes = BitConverter.GetBytes(value);
             // Reversed so the double goes out big-endian.
             for (int index = 7; index > (-1); index--)
             {
@@ -82,8 +81,8 @@ namespace Faster.GameUtility
 
         public void AddArrayData(int arraylength)
         {
-            // 10 is the AMF0 strict-array marker, followed by its big-endian count.
-            Content.Add((byte)10);
+            // The strict-array marker, followed by its big-endian count.
+            Content.Add((byte)DataType.Array);
             Content.Add(BitConverter.GetBytes(arraylength)[3]);
             Content.Add(BitConverter.GetBytes(arraylength)[2]);
             Content.Add(BitConverter.GetBytes(arraylength)[1]);

@@ -107,7 +107,7 @@ namespace Faster.GameUtility
                 }
                 else if (V.GetType().IsArray)
                 {
-                    ArrayList a = new ArrayList((ICollection)(object[])V);
+                    ArrayList a = new ArrayList((object[])V);
                     Write((byte)AMFDataType.Array);
                     WriteCollection(a);
                 }
@@ -219,12 +219,12 @@ namespace Faster.GameUtility
 
         private void WriteDate (DateTime V)
         {
-            TimeSpan SecondsFromBaseTime = V.Subtract (AMFDeserializer.BaseDate);
+            TimeSpan TimeFromBaseDate = V.Subtract (AMFDeserializer.BaseDate);
             // Milliseconds since AMFDeserializer.BaseDate, fractions dropped by the long cast,
             // sent as a big-endian double followed by a fixed two-byte value.
-            long SecondsFromBaseTimeMilliseconds = (long)SecondsFromBaseTime.TotalMilliseconds;
+            long MillisecondsFromBaseDate = (long)TimeFromBaseDate.TotalMilliseconds;
             WriteReversed (BitConverter.GetBytes (
-             BitConverter.DoubleToInt64Bits ((double)SecondsFromBaseTimeMilliseconds)));
+             BitConverter.DoubleToInt64Bits (MillisecondsFromBaseDate)));
             WriteUInt16 (0xFED4);
         }
 
@@ -245,26 +245,26 @@ namespace Faster.GameUtility
 
         private void WriteUTF (string V)
         {
-            byte[] SBtes = System.Text.Encoding.UTF8.GetBytes (V);
+            byte[] Bytes = System.Text.Encoding.UTF8.GetBytes (V);
 
-            int StrLen = SBtes.Length;
+            int StrLen = Bytes.Length;
 
             // The prefix is the UTF-8 byte count cast to ushort. Past 65535 bytes it wraps, but
             // all bytes are still written.
             WriteUInt16 ((ushort)StrLen);
 
-            Write (SBtes, 0, StrLen);
+            Write (Bytes, 0, StrLen);
         }
 
         private void WriteLongUTF (string V)
         {
-            byte[] SBtes = System.Text.Encoding.UTF8.GetBytes (V);
+            byte[] Bytes = System.Text.Encoding.UTF8.GetBytes (V);
 
-            int StrLen = SBtes.Length;
+            int StrLen = Bytes.Length;
 
             WriteUInt32 ((uint)StrLen);
 
-            Write (SBtes, 0, StrLen);
+            Write (Bytes, 0, StrLen);
         }
 
         private void WriteReversed (byte[] S)

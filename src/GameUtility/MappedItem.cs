@@ -155,7 +155,7 @@ namespace Faster.GameUtility
         {
             // The range check keeps the cast defined, e.g. 3.0 gives true, 3.5 gives false and 3e9
             // gives false.
-            if (((d <= 2147483647.0) && (d >= -2147483648.0)))
+            if (d <= int.MaxValue && d >= int.MinValue)
             {
                 int c = (int) d;
                 double num2 = d - c;
@@ -166,7 +166,7 @@ namespace Faster.GameUtility
 
         private static bool IsWholeInt64 (double d)
         {
-            if (((d <= 9.2233720368547758E+18) && ((d >= -9.2233720368547758E+18))))
+            if (d <= long.MaxValue && d >= long.MinValue)
             {
                 long c = (long) d;
                 double num2 = d - c;
