@@ -30,7 +30,7 @@ namespace Faster.Entity
 
 		public DuplicateSetting DuplicateSetting { get; set; }
 
-		public InnerWarSettting InnerWarSetting { get; set; }
+		public InnerWarSetting InnerWarSetting { get; set; }
 
 		public StoneSetting StoneSetting { get; set; }
 
@@ -208,7 +208,7 @@ namespace Faster.Entity
 			HuntingSeting = new HuntingSetting();
 			TerritorySetting = new TerritorySetting();
 			DuplicateSetting = new Faster.WinPvZ.Entity.DuplicateSetting();
-			InnerWarSetting = new Faster.WinPvZ.Entity.InnerWarSettting();
+			InnerWarSetting = new Faster.WinPvZ.Entity.InnerWarSetting();
 			StoneSetting = new Faster.WinPvZ.Entity.StoneSetting();
 			AutoBuyProps = new List<PropsInfo>();
 			AutoUsePropsList = new List<PropsInfo>();

@@ -250,7 +250,7 @@ namespace Faster.GameBLL
             string str = "";
             VipAwardInfo vip = GetVipInfo();
             // The request is sent only when GetVipInfo saw a reward with status "1".
-            if (vip.IsVip && vip.CanGetAwars)
+            if (vip.IsVip && vip.CanGetAwards)
             {
                 AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
                 data.AddTargetAndResponse("api.vip.awards", "/1");
@@ -369,7 +369,7 @@ namespace Faster.GameBLL
                         {
                            if (_reward["status"].ToString() == "1")
                             {
-                                vip.CanGetAwars = true;
+                                vip.CanGetAwards = true;
                                 vip.IsVip = true;
                             }
                             if (_reward["status"].ToString() == "-2")

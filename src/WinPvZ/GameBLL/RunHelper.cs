@@ -724,7 +724,7 @@ namespace Faster.WinPvZ.GameBLL
         /// </summary>
         public void InnerWar()
         {
-            InnerWarSettting setting = User.Settings.InnerWarSetting;
+            InnerWarSetting setting = User.Settings.InnerWarSetting;
             if (!User.Settings.AutoInterWar)
             {
                 return;

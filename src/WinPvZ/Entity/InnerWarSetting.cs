@@ -6,7 +6,7 @@ namespace Faster.WinPvZ.Entity
     /// <summary>
     /// Plants stays null until assigned, because the constructor does not create the list.
     /// </summary>
-    public class InnerWarSettting
+    public class InnerWarSetting
     {
         private bool enableChallengeTime;
         private DateTime challengeTime;
@@ -26,7 +26,7 @@ namespace Faster.WinPvZ.Entity
         /// <summary>
         /// The date part is fixed, and the value carries a time of day of 20:45.
         /// </summary>
-        public InnerWarSettting()
+        public InnerWarSetting()
         {
             this.challengeTime = new DateTime(2000, 1, 1, 20, 45, 00);
         }

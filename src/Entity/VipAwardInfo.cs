@@ -13,7 +13,7 @@ namespace Faster.Entity
 
 		public bool IsUp { get; set; }
 
-		public bool CanGetAwars { get; set; }
+		public bool CanGetAwards { get; set; }
 
 		public List<PropsInfo> Awards { get; set; }
 	}
