@@ -92,8 +92,8 @@ namespace Faster.GameBLL
                 }
             }
             //获取植物
-            XmlNodeList list2 = root.SelectNodes("ors/or");
-            foreach (XmlNode node in list2)
+            XmlNodeList plantNodes = root.SelectNodes("ors/or");
+            foreach (XmlNode node in plantNodes)
             {
                 PlantInfo plant = new PlantInfo();
                 for (int i = 0; i < node.Attributes.Count; i++)
@@ -252,14 +252,14 @@ namespace Faster.GameBLL
 
                 // Name and size come from the catalog. Its output replaces the "ou" value read
                 // from the XML. Unknown types keep the XML values.
-                PlantInfo plant2 = PlantBaike.Instance.GetPlant(plant.PlantType);
-                if (plant2 != null)
+                PlantInfo baikePlant = PlantBaike.Instance.GetPlant(plant.PlantType);
+                if (baikePlant != null)
                 {
                     //补充
-                    plant.PlantName = plant2.PlantName;
-                    plant.PlantWidth = plant2.PlantWidth;
-                    plant.PlantHeight = plant2.PlantHeight;
-                    plant.PlantOutput = plant2.PlantOutput;
+                    plant.PlantName = baikePlant.PlantName;
+                    plant.PlantWidth = baikePlant.PlantWidth;
+                    plant.PlantHeight = baikePlant.PlantHeight;
+                    plant.PlantOutput = baikePlant.PlantOutput;
                 }
                 garden.Plants.Add(plant);
             }

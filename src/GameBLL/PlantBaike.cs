@@ -12,41 +12,40 @@ namespace Faster.GameBLL
     {
         private static PlantBaike instance;
         private static readonly object syncLock = new object();
-        private Dictionary<int, PlantInfo> planets;
+        private Dictionary<int, PlantInfo> plants;
 
         private PlantBaike()
         {
         }
 
         /// <summary>
-        /// Depth-first search from type a toward type b. The list passed in as line is never
-        /// modified: each evolution copies it and appends one step, so sibling branches never share
-        /// a list. The return value is always -1 and no caller uses it.
+        /// Depth-first search from typeID toward targetTypeID. The list passed in as line is
+        /// never modified: each evolution copies it and appends one step, so sibling branches
+        /// never share a list. The return value is always -1 and no caller uses it.
         /// </summary>
-        private int FindLinesRecursive(int a, int b, List<EvolutionInfo> line, List<PlantLine> result)
+        private int FindLinesRecursive(int typeID, int targetTypeID, List<EvolutionInfo> line, List<PlantLine> result)
         {
-            PlantInfo plant = this.GetPlant(a);
+            PlantInfo plant = this.GetPlant(typeID);
             if ((plant != null) && (plant.EvolutionsInfo != null))
             {
-                foreach (EvolutionInfo info2 in plant.EvolutionsInfo)
+                foreach (EvolutionInfo evolution in plant.EvolutionsInfo)
                 {
-                    List<EvolutionInfo> item = new List<EvolutionInfo>();
-                    foreach (EvolutionInfo info3 in line)
+                    List<EvolutionInfo> path = new List<EvolutionInfo>();
+                    foreach (EvolutionInfo step in line)
                     {
-                        item.Add(info3);
+                        path.Add(step);
                     }
-                    item.Add(info2);
-                    // Once one of this plant's evolutions reaches b, the path is stored and the
-                    // plant's remaining evolutions are not tried.
-                    if (info2.TargetTypeID == b)
+                    path.Add(evolution);
+                    // Once one of this plant's evolutions reaches targetTypeID, the path is stored and
+                    // the plant's remaining evolutions are not tried.
+                    if (evolution.TargetTypeID == targetTypeID)
                     {
-                        PlantLine line2 = new PlantLine {
-                            Line = item
-                        };
-                        result.Add(line2);
+                        result.Add(new PlantLine {
+                            Line = path
+                        });
                         return -1;
                     }
-                    this.FindLinesRecursive(info2.TargetTypeID, b, item, result);
+                    this.FindLinesRecursive(evolution.TargetTypeID, targetTypeID, path, result);
                 }
             }
             else
@@ -59,13 +58,12 @@ namespace Faster.GameBLL
         /// <summary>
         /// Returns each found path as its list of evolution steps, starting from originalTypeID.
         /// The list is empty when no path exists or the type is unknown. The catalog must already
-        /// be loaded: GetPlant reads Planets, which is null before LoadPlants.
+        /// be loaded: GetPlant reads Plants, which is null before LoadPlants.
         /// </summary>
         public List<PlantLine> FindLines(int originalTypeID, int targetTypeID)
         {
             List<PlantLine> result = new List<PlantLine>();
-            List<EvolutionInfo> list2 = new List<EvolutionInfo>();
-            this.FindLinesRecursive(originalTypeID, targetTypeID, list2, result);
+            this.FindLinesRecursive(originalTypeID, targetTypeID, new List<EvolutionInfo>(), result);
             return result;
         }
 
@@ -75,18 +73,18 @@ namespace Faster.GameBLL
         /// </summary>
         public string GetPlantName(int planttype)
         {
-            if (this.Planets.ContainsKey(planttype))
+            if (this.Plants.ContainsKey(planttype))
             {
-                return this.Planets[planttype].PlantName;
+                return this.Plants[planttype].PlantName;
             }
             return "";
         }
 
         public PlantInfo GetPlant(int planttype)
         {
-            if (this.Planets.ContainsKey(planttype))
+            if (this.Plants.ContainsKey(planttype))
             {
-                return this.Planets[planttype];
+                return this.Plants[planttype];
             }
             return null;
         }
@@ -96,9 +94,9 @@ namespace Faster.GameBLL
         /// </summary>
         public int GetPlantWidth(int planttype)
         {
-            if (this.Planets.ContainsKey(planttype))
+            if (this.Plants.ContainsKey(planttype))
             {
-                return this.Planets[planttype].PlantWidth;
+                return this.Plants[planttype].PlantWidth;
             }
             return 1;
         }
@@ -110,13 +108,13 @@ namespace Faster.GameBLL
         }
 
         /// <summary>
-        /// Loads only once per process. After Planets is set, later calls do nothing, even for
+        /// Loads only once per process. After Plants is set, later calls do nothing, even for
         /// another user. A file beside the executable whose name includes the product version is
         /// preferred to the server, so a build with a new version number never reads an older file.
         /// </summary>
         public void LoadPlants(UserInfo user)
         {
-            if (this.Planets == null)
+            if (this.Plants == null)
             {
                 string s = "";
                 string path = Application.StartupPath + @"/System_Plants" + Application.ProductVersion + ".txt";
@@ -134,24 +132,24 @@ namespace Faster.GameBLL
 
         /// <summary>
         /// Replaces the whole catalog. Depth-2 item elements are plant types, and depth-4 item
-        /// elements are evolutions of the latest depth-2 item. Planets is assigned before parsing,
+        /// elements are evolutions of the latest depth-2 item. Plants is assigned before parsing,
         /// so if a duplicate id or a non-numeric attribute throws, a partial catalog remains and
         /// LoadPlants(user) will not retry.
         /// </summary>
         public void LoadPlants(string xml)
         {
-            this.Planets = new Dictionary<int, PlantInfo>();
+            this.Plants = new Dictionary<int, PlantInfo>();
             TextReader textReader = new StringReader(xml);
             XmlTextReader reader = new XmlTextReader(textReader) {
                 WhitespaceHandling = WhitespaceHandling.All
             };
-            PlantInfo item = null;
+            PlantInfo currentPlant = null;
             while (reader.Read())
             {
                 PlantInfo info;
                 int ni;
-                EvolutionInfo info2;
-                int num4;
+                EvolutionInfo evolution;
+                int ei;
                 if (((reader.Depth == 2) && (reader.NodeType == XmlNodeType.Element)) && (reader.Name == "item"))
                 {
                     info = new PlantInfo();
@@ -186,49 +184,49 @@ namespace Faster.GameBLL
                         }
                     }
                     reader.MoveToElement();
-                    this.Planets.Add(info.PlantID, info);
+                    this.Plants.Add(info.PlantID, info);
                     // Kept so that the depth-4 evolution items that follow attach to this plant.
                     // Evolution items seen before any plant are dropped.
-                    item = info;
+                    currentPlant = info;
                     continue;
                 }
                 if (((reader.Depth == 4) && (reader.NodeType == XmlNodeType.Element)) && (reader.Name == "item"))
                 {
-                    info2 = new EvolutionInfo();
-                    for (num4 = 0; num4 < reader.AttributeCount; num4++)
+                    evolution = new EvolutionInfo();
+                    for (ei = 0; ei < reader.AttributeCount; ei++)
                     {
-                        reader.MoveToAttribute(num4);
+                        reader.MoveToAttribute(ei);
                         switch (reader.Name)
                         {
                             case "id":
-                                info2.ID = Convert.ToInt32(reader.Value);
+                                evolution.ID = Convert.ToInt32(reader.Value);
                                 break;
 
                             case "grade":
-                                info2.NeedLevel = Convert.ToInt32(reader.Value);
+                                evolution.NeedLevel = Convert.ToInt32(reader.Value);
                                 break;
 
                             case "target":
-                                info2.TargetTypeID = Convert.ToInt32(reader.Value);
+                                evolution.TargetTypeID = Convert.ToInt32(reader.Value);
                                 break;
 
                             case "tool_id":
-                                info2.NeedToolID = Convert.ToInt32(reader.Value);
+                                evolution.NeedToolID = Convert.ToInt32(reader.Value);
                                 break;
 
                             case "money":
-                                info2.NeedMoney = Convert.ToInt64(reader.Value);
+                                evolution.NeedMoney = Convert.ToInt64(reader.Value);
                                 break;
                         }
                     }
                     reader.MoveToElement();
-                    if (item != null)
+                    if (currentPlant != null)
                     {
-                        if (item.EvolutionsInfo == null)
+                        if (currentPlant.EvolutionsInfo == null)
                         {
-                            item.EvolutionsInfo = new List<EvolutionInfo>();
+                            currentPlant.EvolutionsInfo = new List<EvolutionInfo>();
                         }
-                        item.EvolutionsInfo.Add(info2);
+                        currentPlant.EvolutionsInfo.Add(evolution);
                     }
                     continue;
                 }
@@ -243,9 +241,9 @@ namespace Faster.GameBLL
         /// </summary>
         public void SetPlantName(PlantInfo plant)
         {
-            if (this.Planets.ContainsKey(plant.PlantType))
+            if (this.Plants.ContainsKey(plant.PlantType))
             {
-                PlantInfo info = this.Planets[plant.PlantType];
+                PlantInfo info = this.Plants[plant.PlantType];
                 plant.PlantName = info.PlantName;
                 plant.PlantWidth = info.PlantWidth;
                 plant.PlantHeight = info.PlantHeight;
@@ -278,15 +276,15 @@ namespace Faster.GameBLL
             }
         }
 
-        public Dictionary<int, PlantInfo> Planets
+        public Dictionary<int, PlantInfo> Plants
         {
             get
             {
-                return this.planets;
+                return this.plants;
             }
             set
             {
-                this.planets = value;
+                this.plants = value;
             }
         }
     }

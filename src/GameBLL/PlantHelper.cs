@@ -36,10 +36,10 @@ namespace Faster.GameBLL
             {
                 return -1;
             }
-            int num2 = -a.PlantLevel.CompareTo(b.PlantLevel);
-            if (num2 != 0)
+            int order = -a.PlantLevel.CompareTo(b.PlantLevel);
+            if (order != 0)
             {
-                return num2;
+                return order;
             }
             return -a.PlantType.CompareTo(b.PlantType);
         }
@@ -58,7 +58,7 @@ namespace Faster.GameBLL
             }
             this.ParsePlants(xml);
             this.ParseProps(xml);
-            // Must come before SetPlantName, which reads Planets and would fail while it is null.
+            // Must come before SetPlantName, which reads Plants and would fail while it is null.
             PlantBaike.Instance.LoadPlants(this.User);
             if ((this.User.Plants != null) && (this.User.Plants.Count > 0))
             {
@@ -161,13 +161,13 @@ namespace Faster.GameBLL
                 // Only Plants is sorted. The arena and territory lists below hold bare IDs, not
                 // references into Plants.
                 this.User.Plants.Sort(new Comparison<PlantInfo>(PlantHelper.ComparePlants));
-                XmlNode node2 = document.SelectSingleNode("/root/warehouse/organisms/organisms_arena");
+                XmlNode arenaNode = document.SelectSingleNode("/root/warehouse/organisms/organisms_arena");
                 // An absent arena or territory node gives no plants of that kind.
-                for (int j = 0; node2 != null && j < node2.Attributes.Count; j++)
+                for (int j = 0; arenaNode != null && j < arenaNode.Attributes.Count; j++)
                 {
-                    if (node2.Attributes[j].Name == "ids")
+                    if (arenaNode.Attributes[j].Name == "ids")
                     {
-                        string plantIDs = node2.Attributes[j].Value;
+                        string plantIDs = arenaNode.Attributes[j].Value;
                         // Empty entries are dropped, so "12,,15," gives 12 and 15, and an empty
                         // attribute gives no plants.
                         string[] allPlantIDs = plantIDs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -175,21 +175,21 @@ namespace Faster.GameBLL
                         {
                             // Only PlantID is set. Stats have to be found in Plants by matching
                             // ID.
-                            PlantInfo info1 = new PlantInfo {
+                            PlantInfo plant = new PlantInfo {
                                 PlantID = Utility.ToInt32(s, 0)
                             };
-                            this.User.ChallengePlants.Add(info1);
+                            this.User.ChallengePlants.Add(plant);
                         }
                     }
                 }
-                XmlNode node3 = document.SelectSingleNode("/root/warehouse/organisms/organisms_territory");
-                for (int k = 0; node3 != null && k < node3.Attributes.Count; k++)
+                XmlNode territoryNode = document.SelectSingleNode("/root/warehouse/organisms/organisms_territory");
+                for (int k = 0; territoryNode != null && k < territoryNode.Attributes.Count; k++)
                 {
-                    if (node3.Attributes[k].Name == "ids")
+                    if (territoryNode.Attributes[k].Name == "ids")
                     {
-                        string str2 = node3.Attributes[k].Value;
-                        string[] strArray2 = str2.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string s in strArray2)
+                        string plantIDs = territoryNode.Attributes[k].Value;
+                        string[] allPlantIDs = plantIDs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string s in allPlantIDs)
                         {
                             PlantInfo item = new PlantInfo {
                                 PlantID = Utility.ToInt32(s, 0)

@@ -31,12 +31,12 @@ namespace Faster.GameBLL
             body.AddData(DataType.Number, typeid.ToString());
             body.AddData(DataType.Number, number.ToString());
             data.AddBody(body);
-            byte[] message = data.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, message);
-            if (message2 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, requestData);
+            if (message != null)
             {
-                ASObject obj2 = message2.Bodies[0].Content as ASObject;
-                if (obj2 != null && obj2.ContainsKey("status") && (obj2["status"].ToString() == "success"))
+                ASObject content = message.Bodies[0].Content as ASObject;
+                if (content != null && content.ContainsKey("status") && (content["status"].ToString() == "success"))
                 {
                     return true;
                 }
@@ -72,33 +72,33 @@ namespace Faster.GameBLL
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, typeid.ToString());
             data.AddBody(body);
-            byte[] message = data.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, message);
-            if (message2 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, requestData);
+            if (message != null)
             {
-                object[] content = message2.Bodies[0].Content as object[];
+                object[] content = message.Bodies[0].Content as object[];
                 if ((content != null) && (content.Length > 0))
                 {
                     // Each element is cast to ASObject, so an element of any other type throws
                     // InvalidCastException.
-                    foreach (ASObject obj2 in content)
+                    foreach (ASObject prop in content)
                     {
                         PropsInfo item = new PropsInfo();
-                        if (obj2.ContainsKey("id"))
+                        if (prop.ContainsKey("id"))
                         {
-                            item.ID = Convert.ToInt32(obj2["id"]);
+                            item.ID = Convert.ToInt32(prop["id"]);
                         }
-                        if (obj2.ContainsKey("p_id"))
+                        if (prop.ContainsKey("p_id"))
                         {
-                            item.PID = Convert.ToInt32(obj2["p_id"]);
+                            item.PID = Convert.ToInt32(prop["p_id"]);
                         }
-                        if (obj2.ContainsKey("num"))
+                        if (prop.ContainsKey("num"))
                         {
-                            item.Number = Convert.ToInt32(obj2["num"]);
+                            item.Number = Convert.ToInt32(prop["num"]);
                         }
-                        if (obj2.ContainsKey("price"))
+                        if (prop.ContainsKey("price"))
                         {
-                            item.Price = Convert.ToDouble(obj2["price"]);
+                            item.Price = Convert.ToDouble(prop["price"]);
                         }
                         if ((item.ID > 0) && (item.Number > 0))
                         {
@@ -122,26 +122,26 @@ namespace Faster.GameBLL
             AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             body.AddData(DataType.Number, "0");
             data.AddBody(body);
-            byte[] message = data.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, message);
-            if (message2 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, requestData);
+            if (message != null)
             {
-                ASObject obj2 = message2.Bodies[0].Content as ASObject;
-                if (obj2 != null && obj2.ContainsKey("goods"))
+                ASObject content = message.Bodies[0].Content as ASObject;
+                if (content != null && content.ContainsKey("goods"))
                 {
-                    object[] goods = obj2["goods"] as object[];
+                    object[] goods = content["goods"] as object[];
                     if ((goods != null) && (goods.Length > 0))
                     {
-                        foreach (ASObject obj3 in goods)
+                        foreach (ASObject good in goods)
                         {
                             PropsInfo item = new PropsInfo();
-                            if (obj3.ContainsKey("id"))
+                            if (good.ContainsKey("id"))
                             {
-                                item.ID = Convert.ToInt32(obj3["id"]);
+                                item.ID = Convert.ToInt32(good["id"]);
                             }
-                            if (obj3.ContainsKey("num"))
+                            if (good.ContainsKey("num"))
                             {
-                                item.Number = Convert.ToInt32(obj3["num"]);
+                                item.Number = Convert.ToInt32(good["num"]);
                             }
                             if ((item.ID > 0) && (item.Number > 0))
                             {
@@ -226,10 +226,10 @@ namespace Faster.GameBLL
         {
             AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
             data.AddTargetAndResponse("api.shop.init", "/1");
-            AMFPostDataBody endpoint = new AMFPostDataBody(DataType.Array, 0);
-            data.AddBody(endpoint);
-            byte[] message = data.Message.ToArray();
-            RequestHelper.PostRequest(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, message);
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 0);
+            data.AddBody(body);
+            byte[] requestData = data.Message.ToArray();
+            RequestHelper.PostRequest(this.User.UserDomain + "/pvz/amf/", this.User.Cookies, requestData);
         }
 
         public UserInfo User

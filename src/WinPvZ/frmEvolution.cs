@@ -335,7 +335,7 @@ namespace Faster.WinPvZ
                 return;
             }
 
-            foreach (PlantInfo info in PlantBaike.Instance.Planets.Values)
+            foreach (PlantInfo info in PlantBaike.Instance.Plants.Values)
             {
                 // Matches any part of the name and is case-sensitive.
                 if (info.PlantName.IndexOf(key) > -1)

@@ -25,31 +25,31 @@ namespace Faster.WinPvZ.GameBLL
         //获取已打开的副本
         public List<DuplicateCaveInfo> GetOpenedCave()
         {
-            List<DuplicateCaveInfo> list1 = new List<DuplicateCaveInfo>();
-            return list1;
+            List<DuplicateCaveInfo> caves = new List<DuplicateCaveInfo>();
+            return caves;
         }
 
         //获取已打开的副本
         public List<DuplicateCaveInfo> GetOpenedCave(int levelid)
         {
-            List<DuplicateCaveInfo> list1 = new List<DuplicateCaveInfo>();
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.fuben.display", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 1);
-            struct1.AddData(DataType.Number, levelid.ToString());
-            post1.AddBody(struct1);
+            List<DuplicateCaveInfo> caves = new List<DuplicateCaveInfo>();
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.fuben.display", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
+            body.AddData(DataType.Number, levelid.ToString());
+            data.AddBody(body);
             //发送
-            byte[] buffer1 = post1.Message.ToArray();
-            AMFMessage message3 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer1);
-            if (message3 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
+            if (message != null)
             {
                 //对象
-                FluorineFx.ASObject info1 = message3.Bodies[0].Content as FluorineFx.ASObject;
-                if (info1.ContainsKey("_caves"))
+                FluorineFx.ASObject content = message.Bodies[0].Content as FluorineFx.ASObject;
+                if (content.ContainsKey("_caves"))
                 {
                     //id数组
-                    object[] list2 = info1["_caves"] as object[];
-                    foreach (FluorineFx.ASObject item in list2)
+                    object[] caveList = content["_caves"] as object[];
+                    foreach (FluorineFx.ASObject item in caveList)
                     {
                         DuplicateCaveInfo duplicatecave = new DuplicateCaveInfo();
                         if (item.ContainsKey("cave_id"))
@@ -72,29 +72,29 @@ namespace Faster.WinPvZ.GameBLL
                         {
                             duplicatecave.OpenCaveGrid = Utility.ToInt32(item["open_cave_grid"].ToString(), 0);
                         }
-                        list1.Add(duplicatecave);
+                        caves.Add(duplicatecave);
 
                     }
                 }
             }
-            return list1;
+            return caves;
         }
 
 
         //获取副本信息
         public DuplicateCaveInfo GetCaveInfo(int caveID)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.fuben.caveInfo", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 1);
-            struct1.AddData(DataType.Number, caveID.ToString());
-            post1.AddBody(struct1);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.fuben.caveInfo", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
+            body.AddData(DataType.Number, caveID.ToString());
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
             // Only the presence of a reply is checked, and the returned object carries no fields.
             // null means no reply.
-            if (message2 != null)
+            if (message != null)
             {
                 return new DuplicateCaveInfo();
             }
@@ -104,53 +104,53 @@ namespace Faster.WinPvZ.GameBLL
         //挑战副本
         public bool Challenge(DuplicateCaveSetting cave, List<PlantInfo> plants, out string result)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.fuben.challenge", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 2);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.fuben.challenge", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 2);
             //挑战参数 幻境ID
-            struct1.AddData(DataType.Number, cave.ID.ToString());
+            body.AddData(DataType.Number, cave.ID.ToString());
             //挑战参数 植物ID数组
-            struct1.AddArrayData(plants.Count);
+            body.AddArrayData(plants.Count);
             for (int i = 0; i < plants.Count; i++)
             {
-                struct1.AddData(DataType.Number, plants[i].PlantID.ToString());
+                body.AddData(DataType.Number, plants[i].PlantID.ToString());
             }
-            post1.AddBody(struct1);
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
             result = string.Format("挑战副本 {0}({1}),出战植物 [", cave.Name, cave.ID);
             for (int i = 0; i < plants.Count; i++)
             {
                 result += (i > 0 ? "," : "") + plants[i].ToString();
             }
             result += "] ";
-            FluorineFx.ASObject info1;
+            FluorineFx.ASObject content;
             //执行成功
             string awards_key = "";
             string msgdes = "";
-            if (message2 != null)
+            if (message != null)
             {
                 //返回对象
-                info1 = message2.Bodies[0].Content as FluorineFx.ASObject;
+                content = message.Bodies[0].Content as FluorineFx.ASObject;
                 // The description is read only when no awards key came back, so a successful
                 // challenge never logs a server message.
-                if (info1.ContainsKey("awards_key") && info1["awards_key"] != null)
+                if (content.ContainsKey("awards_key") && content["awards_key"] != null)
                 {
-                    awards_key = info1["awards_key"].ToString();
+                    awards_key = content["awards_key"].ToString();
                 }
-                else if (info1.ContainsKey("description") && info1["description"] != null)
+                else if (content.ContainsKey("description") && content["description"] != null)
                 {
-                    msgdes = info1["description"].ToString();
+                    msgdes = content["description"].ToString();
                 }
                 if (awards_key != "")
                 {
                     //等待
                     System.Threading.Thread.Sleep(300);
                     //领取物品
-                    List<PropsInfo> list2 = GetChallengeLotteryEx(awards_key);
+                    List<PropsInfo> props = GetChallengeLotteryEx(awards_key);
                     int i = 0;
-                    foreach (PropsInfo item in list2)
+                    foreach (PropsInfo item in props)
                     {
                         if (i == 0)
                         {
@@ -210,8 +210,8 @@ namespace Faster.WinPvZ.GameBLL
                 cave.Plants.Sort(PlantHelper.SortBackupPlantByLevelDesc);
             }
             catch { }
-            int mainplantcount1 = 0;
-            int backupplantcount1 = 0;
+            int mainCount = 0;
+            int backupCount = 0;
             //取出 主场植物
             foreach (PlantInfo p in cave.Plants)
             {
@@ -230,7 +230,7 @@ namespace Faster.WinPvZ.GameBLL
                                 plants.Add(plant);
                                 //空间计数
                                 space += plantspace;
-                                mainplantcount1++;
+                                mainCount++;
                             }
                         }
                     }
@@ -256,7 +256,7 @@ namespace Faster.WinPvZ.GameBLL
                                 plants.Add(plant);
                                 //空间计数
                                 space += plantspace;
-                                backupplantcount1++;
+                                backupCount++;
                             }
                         }
                     }
@@ -265,8 +265,8 @@ namespace Faster.WinPvZ.GameBLL
             // usedGrad is the number of cells filled. The two counts split the result by main and
             // backup.
             usedGrad = space;
-            mainplantcount = mainplantcount1;
-            backupplantcount = backupplantcount1;
+            mainplantcount = mainCount;
+            backupplantcount = backupCount;
             return plants;
         }
 
@@ -276,21 +276,21 @@ namespace Faster.WinPvZ.GameBLL
         /// </summary>
         public int GetLeftTimes(int nHoleID = 1)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.fuben.display", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 1);
-            struct1.AddData(DataType.Number, GetIndexByNewHoleID(nHoleID).ToString());
-            post1.AddBody(struct1);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.fuben.display", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
+            body.AddData(DataType.Number, GetIndexByNewHoleID(nHoleID).ToString());
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
-            if (message2 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
+            if (message != null)
             {
                 //返回对象
-                FluorineFx.ASObject info1 = message2.Bodies[0].Content as FluorineFx.ASObject;
-                if (info1.ContainsKey("_lcc"))
+                FluorineFx.ASObject content = message.Bodies[0].Content as FluorineFx.ASObject;
+                if (content.ContainsKey("_lcc"))
                 {
-                    return Utility.ToInt32(info1["_lcc"].ToString(), 0);
+                    return Utility.ToInt32(content["_lcc"].ToString(), 0);
                 }
             }
             return 0;
@@ -320,24 +320,24 @@ namespace Faster.WinPvZ.GameBLL
         //领取副本奖励
         public List<PropsInfo> GetChallengeLotteryEx(string key)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.reward.lottery", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 1);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.reward.lottery", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 1);
             //参数 key
-            struct1.AddData(DataType.String, key);
-            post1.AddBody(struct1);
+            body.AddData(DataType.String, key);
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
-            List<PropsInfo> list2 = new List<PropsInfo>();
-            if (message2 != null)
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
+            List<PropsInfo> props = new List<PropsInfo>();
+            if (message != null)
             {
                 //返回对象
-                FluorineFx.ASObject info1 = message2.Bodies[0].Content as FluorineFx.ASObject;
-                if (info1.ContainsKey("tools"))
+                FluorineFx.ASObject content = message.Bodies[0].Content as FluorineFx.ASObject;
+                if (content.ContainsKey("tools"))
                 {
                     //获取背包中的物品
-                    object[] tools = info1["tools"] as object[];
+                    object[] tools = content["tools"] as object[];
                     PropsInfo item;
                     foreach (FluorineFx.ASObject prop in tools)
                     {
@@ -352,31 +352,31 @@ namespace Faster.WinPvZ.GameBLL
                         }
                         if (item.ID > 0)
                         {
-                            list2.Add(item);
+                            props.Add(item);
                         }
                     }
                 }
             }
-            return list2;
+            return props;
         }
 
         //使用挑战书
         public bool UseChallengebooks(int propsID)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.tool.useOf", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 2);
-            struct1.AddData(DataType.Number, propsID.ToString());
-            struct1.AddData(DataType.Number, "1");
-            post1.AddBody(struct1);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.tool.useOf", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 2);
+            body.AddData(DataType.Number, propsID.ToString());
+            body.AddData(DataType.Number, "1");
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
 
-            if (message2 != null)
+            if (message != null)
             {
-                FluorineFx.ASObject info1 = message2.Bodies[0].Content as FluorineFx.ASObject;
-                if (info1.ContainsKey("effect"))
+                FluorineFx.ASObject content = message.Bodies[0].Content as FluorineFx.ASObject;
+                if (content.ContainsKey("effect"))
                 {
                     return true;
                 }
@@ -453,23 +453,23 @@ namespace Faster.WinPvZ.GameBLL
         //使用血瓶给植物充血
         public bool UseBlood(PlantInfo plant, int bottlesID)
         {
-            AMFPostData post1 = new AMFPostData(AMFType.AMF3, 0, 1);
-            post1.AddTargetAndResponse("api.apiorganism.refreshHp", "/1");
-            AMFPostDataBody struct1 = new AMFPostDataBody(DataType.Array, 2);
-            struct1.AddData(DataType.Number, plant.PlantID.ToString());
-            struct1.AddData(DataType.Number, bottlesID.ToString());
-            post1.AddBody(struct1);
+            AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);
+            data.AddTargetAndResponse("api.apiorganism.refreshHp", "/1");
+            AMFPostDataBody body = new AMFPostDataBody(DataType.Array, 2);
+            body.AddData(DataType.Number, plant.PlantID.ToString());
+            body.AddData(DataType.Number, bottlesID.ToString());
+            data.AddBody(body);
             //发送
-            byte[] buffer2 = post1.Message.ToArray();
-            AMFMessage message2 = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, buffer2);
+            byte[] requestData = data.Message.ToArray();
+            AMFMessage message = RequestHelper.PostRequestEx(User.UserDomain + "/pvz/amf/", User.Cookies, requestData);
 
-            if (message2 != null)
+            if (message != null)
             {
                 //返回对象
                 try
                 {
-                    double message = Convert.ToDouble(message2.Bodies[0].Content);
-                    if (message < 2)
+                    double reply = Convert.ToDouble(message.Bodies[0].Content);
+                    if (reply < 2)
                     {
                         if (bottlesID == 15)
                         {
@@ -506,7 +506,7 @@ namespace Faster.WinPvZ.GameBLL
                     }
                     else
                     {
-                        plant.PlantHP = message;
+                        plant.PlantHP = reply;
                         return true;
                     }
                 }
