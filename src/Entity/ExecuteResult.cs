@@ -292,39 +292,39 @@ namespace Faster.Entity
                     GardenStatus[i, j] = 0;
                 }
             }
-            int ii = 0;
-            // ii is the number of rows holding land. More than 8 plots use three rows, 5 to 8 use
-            // two, and 4 or fewer use one.
+            int rows = 0;
+            // rows is the number of rows holding land. More than 8 plots use three rows, 5 to 8
+            // use two, and 4 or fewer use one.
             if (LandNumber > 8)
             {
-                ii = 3;
+                rows = 3;
             }
             else if (LandNumber <= 8 && LandNumber > 4)
             {
-                ii = 2;
+                rows = 2;
             }
             else
             {
-                ii = 1;
+                rows = 1;
             }
             // Lock every row past those in use, in columns 0 to 3 only. Columns 4 and 5 are never
             // locked by the land count.
-            for (i = ii; i < 3; i++)
+            for (i = rows; i < 3; i++)
             {
                 for (j = 0; j < 4; j++)
                 {
                     GardenStatus[j, i] = 1;
                 }
             }
-            // Partial last row: for LandNumber 6, ii is 2 and num is 2, so x 2 and 3 of row 1 are
-            // locked, leaving 4 + 2 = 6 free. A multiple of 4 fills the row, so num becomes 4 and
-            // nothing more is locked.
-            int num = LandNumber % 4;
-            if (num == 0)
-                num = 4;
-            for (int n = num; n < 4; n++)
+            // Partial last row: for LandNumber 6, rows is 2 and lastRowPlots is 2, so x 2 and 3 of
+            // row 1 are locked, leaving 4 + 2 = 6 free. A multiple of 4 fills the row, so
+            // lastRowPlots becomes 4 and nothing more is locked.
+            int lastRowPlots = LandNumber % 4;
+            if (lastRowPlots == 0)
+                lastRowPlots = 4;
+            for (int n = lastRowPlots; n < 4; n++)
             {
-                GardenStatus[n, ii - 1] = 1;
+                GardenStatus[n, rows - 1] = 1;
             }
             if (this.Plants != null)
             {
@@ -373,7 +373,7 @@ namespace Faster.Entity
         /// </summary>
         public bool CanPlanting(long gardenid)
         {
-            bool flag = false;
+            bool hasFreeCell = false;
             // An ID equal to OwnerID selects columns 4 and 5. Any other ID selects columns 0 to 3.
             if (this.OwnerID == gardenid)
             {
@@ -384,7 +384,7 @@ namespace Faster.Entity
                         // True as soon as any single cell is free. Width is not considered, so
                         // GetLand may still find no room for a width-2 plant.
                         if (GardenStatus[j, i] == 0)
-                            flag = true;
+                            hasFreeCell = true;
                     }
                 }
             }
@@ -395,11 +395,11 @@ namespace Faster.Entity
                     for (int j = 0; j < 4; j++)
                     {
                         if (GardenStatus[j, i] == 0)
-                            flag = true;
+                            hasFreeCell = true;
                     }
                 }
             }
-            return flag;
+            return hasFreeCell;
         }
 
         /// <summary>

@@ -178,10 +178,10 @@ namespace Faster.GameBLL
         /// 获得Vip奖励2(经验+礼包)
         /// </summary>
         /// <returns></returns>
-        public string GetVipAward2()
+        public string GetVipRewards()
         {
             string str = "";
-            VipAwardInfo vip = GetVipInfo2();
+            VipAwardInfo vip = GetVipRewardsInfo();
             // An empty string is returned both when the account is not VIP and when nothing was
             // gained.
             if (!vip.IsVip)
@@ -296,7 +296,7 @@ namespace Faster.GameBLL
         /// 获得VIP奖励2的界面
         /// </summary>
         /// <returns></returns>
-        public VipAwardInfo GetVipInfo2()
+        public VipAwardInfo GetVipRewardsInfo()
         {
             VipAwardInfo vip = new VipAwardInfo();
             AMFPostData data = new AMFPostData(AMFType.AMF3, 0, 1);

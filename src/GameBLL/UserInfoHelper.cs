@@ -622,7 +622,7 @@ namespace Faster.GameBLL
         /// </summary>
         /// <param name="tmp"></param>
         /// <returns></returns>
-        public static string ReplaceLowOrderASCIICharacters2(string tmp)
+        public static string RemoveLowOrderASCIICharacters(string tmp)
         {
             // Removes the control characters not allowed in XML 1.0 and keeps tab, LF and CR.
             // Unlike the space-replacing variant, this one changes the string's length.
@@ -642,7 +642,7 @@ namespace Faster.GameBLL
             {
                 // The space-replacing variant is tried first. The regex removal is used only if
                 // that throws. Null or empty input yields "".
-                result = ReplaceLowOrderASCIICharacters3(tmp);
+                result = ReplaceLowOrderASCIICharactersWithSpaces(tmp);
                 success = true;
             }
             catch (Exception)
@@ -650,7 +650,7 @@ namespace Faster.GameBLL
             }
             if (!success)
             {
-                result = ReplaceLowOrderASCIICharacters2(tmp);
+                result = RemoveLowOrderASCIICharacters(tmp);
             }
 
             return result;
@@ -660,7 +660,7 @@ namespace Faster.GameBLL
         /// </summary>
         /// <param name="tmp"></param>
         /// <returns></returns>
-        public static string ReplaceLowOrderASCIICharacters3(string tmp)
+        public static string ReplaceLowOrderASCIICharactersWithSpaces(string tmp)
         {
             if (string.IsNullOrEmpty(tmp))
             {
@@ -710,28 +710,28 @@ namespace Faster.GameBLL
 
             while ((index = input.IndexOf("&#", prior)) >= 0)
             {
-                bool IsConvet = false;
-                string val2 = string.Empty;
-                string val1 = string.Empty;
+                bool isConverted = false;
+                string character = string.Empty;
+                string reference = string.Empty;
                 //通过匹配的'&#'找到对应的';', 最大匹配6个字符: eg: &#55357;
                 int tmpInt = (inputLen - index) < 6 ? (inputLen - index) : 6;//后面为数字（一定要符合超出长度str.Length的情况）
                 int tmpIndex = input.IndexOf(";", index, tmpInt);
 
                 if (tmpIndex >= 0)
                 {
-                    val1 = input.Substring(index, tmpIndex - index + 1);
+                    reference = input.Substring(index, tmpIndex - index + 1);
                     short asciinum;
                     // "&#x1F;" is read as hex and "&#31;" as decimal; both give 31, which is inside
                     // the replaced ranges.
-                    int skip = val1.StartsWith("&#x") || val1.StartsWith("&#X") ? 3 : 2;
-                    if (Int16.TryParse(val1.Substring(skip, tmpIndex - index - skip), skip == 3 ? System.Globalization.NumberStyles.AllowHexSpecifier : System.Globalization.NumberStyles.None, null, out asciinum))
+                    int skip = reference.StartsWith("&#x") || reference.StartsWith("&#X") ? 3 : 2;
+                    if (Int16.TryParse(reference.Substring(skip, tmpIndex - index - skip), skip == 3 ? System.Globalization.NumberStyles.AllowHexSpecifier : System.Globalization.NumberStyles.None, null, out asciinum))
                     {
                         // This range also includes 32 (space), unlike the filters above, which
                         // stop at 31.
                         if ((asciinum >= 0 && asciinum <= 8) || (asciinum >= 11 && asciinum <= 12) || (asciinum >= 14 && asciinum <= 32))
                         {
-                            IsConvet = true;
-                            val2 = Convert.ToChar(asciinum).ToString();
+                            isConverted = true;
+                            character = Convert.ToChar(asciinum).ToString();
                         }
                     }
                     index = tmpIndex + 1;
@@ -744,11 +744,11 @@ namespace Faster.GameBLL
                 }
                 //将匹配字符前的内容取出
                 string valBefore = input.Substring(prior, (index) - (prior));
-                if (IsConvet)
+                if (isConverted)
                 {
                     // The chunk ends with the reference just parsed. Replace swaps every equal
                     // reference in the chunk, not only that last one.
-                    strBuf.Append(valBefore.Replace(val1, val2));
+                    strBuf.Append(valBefore.Replace(reference, character));
                 }
                 else
                 {
@@ -1213,12 +1213,12 @@ namespace Faster.GameBLL
                 }
                 if (gainedList.Count > 0)
                 {
-                    foreach (PlantInfo tmp3 in User.Plants)
+                    foreach (PlantInfo plant in User.Plants)
                     {
-                        if (gainedList.Contains(tmp3.PlantID))
+                        if (gainedList.Contains(plant.PlantID))
                         {
                             // StayAt is reset only for plants the server confirmed as picked.
-                            tmp3.StayAt = 0;
+                            plant.StayAt = 0;
                         }
                     }
                 }
@@ -1330,7 +1330,7 @@ namespace Faster.GameBLL
                     }
                     if (htUser.ContainsKey("exp"))
                     {
-                        result.Experience = (int)Convert.ToInt32(htUser["exp"]);
+                        result.Experience = Convert.ToInt32(htUser["exp"]);
                     }
                     if (htUser.ContainsKey("is_up"))
                     {
@@ -1386,14 +1386,14 @@ namespace Faster.GameBLL
             // Malformed XML throws from LoadXml. This method does not catch it.
             xmldoc.LoadXml(xml);
 
-            XmlNode node1 = xmldoc.SelectSingleNode("/root/response/status");
-            if (node1.InnerText.Trim() == "success")
+            XmlNode node = xmldoc.SelectSingleNode("/root/response/status");
+            if (node.InnerText.Trim() == "success")
             {
                 User.Settings.LastWartingTreeTime = DateTime.Now;
 
                 // The award value is taken as a prop id and counted as one item from the tree.
-                node1 = xmldoc.SelectSingleNode("/root/awards/award/value");
-                int propID = Convert.ToInt32(node1.InnerText.Trim());
+                node = xmldoc.SelectSingleNode("/root/awards/award/value");
+                int propID = Convert.ToInt32(node.InnerText.Trim());
                 GoodsCounter.Instance.AddGoods(GoodsFromType.Tree, new PropsInfo(propID, 1), User);
                 return PropsBaike.Instance.GetPropName(propID);
             }
@@ -1688,8 +1688,8 @@ namespace Faster.GameBLL
             {
                 // The argument is a Base64-encoded UTF-8 address. Invalid Base64 lands in the
                 // catch and returns false.
-                byte[] bytes3 = Convert.FromBase64String(url);
-                url = System.Text.Encoding.UTF8.GetString(bytes3);
+                byte[] bytes = Convert.FromBase64String(url);
+                url = System.Text.Encoding.UTF8.GetString(bytes);
 
                 string cookies = "";
                 string html = RequestHelper.DoRequest(url, ref cookies, "", true);

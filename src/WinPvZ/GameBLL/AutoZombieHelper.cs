@@ -35,7 +35,7 @@ namespace Faster.WinPvZ.GameBLL
         /// 挑战次数
         /// </summary>
         /// <returns></returns>
-        public int GetLetTimes()
+        public int GetLeftTimes()
         {
             int count = 0;
             AMFPostData postdata = new AMFPostData(AMFType.AMF3, 0, 1);

@@ -25,8 +25,7 @@ namespace Faster.WinPvZ.GameBLL
         //获取已打开的副本
         public List<DuplicateCaveInfo> GetOpenedCave()
         {
-            List<DuplicateCaveInfo> caves = new List<DuplicateCaveInfo>();
-            return caves;
+            return new List<DuplicateCaveInfo>();
         }
 
         //获取已打开的副本

@@ -367,7 +367,7 @@ namespace Faster.WinPvZ.GameBLL
             {
                 WriteLog("完成任务,获得" + ToolsText(tools));
             }
-            foreach (string text in new string[] { helper.GetVipAward(), helper.GetVipAward2() })
+            foreach (string text in new string[] { helper.GetVipAward(), helper.GetVipRewards() })
             {
                 if (text != "")
                 {
@@ -759,7 +759,7 @@ namespace Faster.WinPvZ.GameBLL
             }
             AutoZombieHelper helper = new AutoZombieHelper();
             helper.User = User;
-            for (int times = helper.GetLetTimes(); times > 0; times--)
+            for (int times = helper.GetLeftTimes(); times > 0; times--)
             {
                 List<ZombieInfo> zombies = helper.GetZombies();
                 if (zombies.Count == 0)
