@@ -82,17 +82,17 @@ namespace Faster.WinPvZ
 			base.DialogResult = DialogResult.Cancel;
 		}
 
-		private void frmSetting_Load(object sender, EventArgs e)
+		private void frmActivity_Load(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool isSet = false;
 			// The address is shown only if it contains "http". The title suffix records the
 			// result.
 			if (!string.IsNullOrEmpty(User.Settings.SignUrl) && User.Settings.SignUrl.IndexOf("http") > -1)
 			{
-				flag = true;
+				isSet = true;
 				txtSignUrl.Text = User.Settings.SignUrl;
 			}
-			base.Text += (flag ? "--已设置成功" : "--未设置");
+			base.Text += (isSet ? "--已设置成功" : "--未设置");
 		}
 
 		protected override void Dispose(bool disposing)
@@ -168,7 +168,7 @@ namespace Faster.WinPvZ
 			base.ShowInTaskbar = false;
 			base.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "设置签到地址";
-			base.Load += new EventHandler(frmSetting_Load);
+			base.Load += new EventHandler(frmActivity_Load);
 			base.ResumeLayout(false);
 			base.PerformLayout();
 		}

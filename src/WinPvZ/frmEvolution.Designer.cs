@@ -21,7 +21,7 @@ namespace Faster.WinPvZ
             this.label1 = new System.Windows.Forms.Label();
             this.listTargetPlant = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.lableOriginalName = new System.Windows.Forms.Label();
+            this.labelOriginalName = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.linkLabelBuy = new System.Windows.Forms.LinkLabel();
             this.label6 = new System.Windows.Forms.Label();
@@ -69,14 +69,14 @@ namespace Faster.WinPvZ
             this.label2.TabIndex = 2;
             this.label2.Text = "待进化植物:";
             // 
-            // lableOriginalName
+            // labelOriginalName
             // 
-            this.lableOriginalName.AutoSize = true;
-            this.lableOriginalName.Location = new System.Drawing.Point(105, 13);
-            this.lableOriginalName.Name = "lableOriginalName";
-            this.lableOriginalName.Size = new System.Drawing.Size(55, 15);
-            this.lableOriginalName.TabIndex = 3;
-            this.lableOriginalName.Text = "label3";
+            this.labelOriginalName.AutoSize = true;
+            this.labelOriginalName.Location = new System.Drawing.Point(105, 13);
+            this.labelOriginalName.Name = "labelOriginalName";
+            this.labelOriginalName.Size = new System.Drawing.Size(55, 15);
+            this.labelOriginalName.TabIndex = 3;
+            this.labelOriginalName.Text = "label3";
             // 
             // groupBox1
             // 
@@ -248,7 +248,7 @@ namespace Faster.WinPvZ
             this.Controls.Add(this.btnFindLine);
             this.Controls.Add(this.txtLine);
             this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.lableOriginalName);
+            this.Controls.Add(this.labelOriginalName);
             this.Controls.Add(this.label2);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -270,7 +270,7 @@ namespace Faster.WinPvZ
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox listTargetPlant;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label lableOriginalName;
+        private System.Windows.Forms.Label labelOriginalName;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;

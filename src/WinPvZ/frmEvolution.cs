@@ -27,23 +27,23 @@ namespace Faster.WinPvZ
             get { return originalPlantID; }
             set { originalPlantID = value; }
         }
-        PlantInfo orignalPlant;
+        PlantInfo originalPlant;
 
         public PlantInfo OriginalPlant
         {
-            get { return orignalPlant; }
-            set { orignalPlant = value; }
+            get { return originalPlant; }
+            set { originalPlant = value; }
         }
-        int orignalTypeID;
+        int originalTypeID;
 
         public int OriginalTypeID
         {
-            get { return orignalTypeID; }
-            set { orignalTypeID = value; }
+            get { return originalTypeID; }
+            set { originalTypeID = value; }
         }
         int targetTypeID;
 
-        public int TaregtTypeID
+        public int TargetTypeID
         {
             get { return targetTypeID; }
             set { targetTypeID = value; }
@@ -57,14 +57,14 @@ namespace Faster.WinPvZ
 
         private void listTargetPlant_SelectedIndexChanged(object sender, EventArgs e)
         {
-            PlantInfo info2 = listTargetPlant.SelectedItem as PlantInfo;
-            if (info2 == null)
+            PlantInfo plant = listTargetPlant.SelectedItem as PlantInfo;
+            if (plant == null)
             {
                 txtTargetID.Enabled = false;
                 return;
             }
             // The entry with type -1 lets the user type a plant number or search for one.
-            if (info2.PlantType == -1)
+            if (plant.PlantType == -1)
             {
                 txtTargetID.Enabled = true;
                 enableSearchBox(true);
@@ -74,7 +74,7 @@ namespace Faster.WinPvZ
             enableSearchBox(false);
             // Setting the text fires txtTargetID_TextChanged, which checks the number and enables
             // btnFindLine.
-            txtTargetID.Text = info2.PlantType.ToString();
+            txtTargetID.Text = plant.PlantType.ToString();
         }
 
         private void frmEvolution_Load(object sender, EventArgs e)
@@ -86,15 +86,15 @@ namespace Faster.WinPvZ
 
             // User and OriginalPlantID must be set before the form loads. If the plant is not
             // found, the method returns before the target list is filled.
-            PlantInfo info2 = User.GetPlantInfo(OriginalPlantID);
-            if (info2 == null)
+            PlantInfo plant = User.GetPlantInfo(OriginalPlantID);
+            if (plant == null)
             {
                 return;
             }
-            lableOriginalName.Text= info2.ToString();
-            orignalTypeID = info2.PlantType;
-            orignalPlant = info2;
-            Text += "  " + info2.ToString();
+            labelOriginalName.Text= plant.ToString();
+            originalTypeID = plant.PlantType;
+            originalPlant = plant;
+            Text += "  " + plant.ToString();
             # endregion
 
             addSpecialPlant();
@@ -109,54 +109,54 @@ namespace Faster.WinPvZ
             // neither, the list stays empty.
             if (LicenseHelper.Instance.CanUSeStone)
             {
-                PlantInfo info2 = new PlantInfo();
-                info2.PlantName = "任意植物(自行输入植物编号)";
+                PlantInfo anyPlant = new PlantInfo();
+                anyPlant.PlantName = "任意植物(自行输入植物编号)";
                 // -1 marks the free-input entry for listTargetPlant_SelectedIndexChanged.
-                info2.PlantType = -1;
-                listTargetPlant.Items.Add(info2);
+                anyPlant.PlantType = -1;
+                listTargetPlant.Items.Add(anyPlant);
 
-                PlantInfo info = new PlantInfo();
-                info.PlantName = "蝠王榴莲Max";
-                info.PlantType = 335;
-                listTargetPlant.Items.Add(info);
+                PlantInfo durianMax = new PlantInfo();
+                durianMax.PlantName = "蝠王榴莲Max";
+                durianMax.PlantType = 335;
+                listTargetPlant.Items.Add(durianMax);
 
-                PlantInfo info3 = new PlantInfo();
-                info3.PlantName = "超五悟空Max";
-                info3.PlantType = 347;
-                listTargetPlant.Items.Add(info3);
+                PlantInfo wukongMax = new PlantInfo();
+                wukongMax.PlantName = "超五悟空Max";
+                wukongMax.PlantType = 347;
+                listTargetPlant.Items.Add(wukongMax);
 
-                PlantInfo info4 = new PlantInfo();
-                info4.PlantName = "葵花战车Max";
-                info4.PlantType = 407;
-                listTargetPlant.Items.Add(info4);
+                PlantInfo sunflowerCarMax = new PlantInfo();
+                sunflowerCarMax.PlantName = "葵花战车Max";
+                sunflowerCarMax.PlantType = 407;
+                listTargetPlant.Items.Add(sunflowerCarMax);
                 
 
-                PlantInfo info6 = new PlantInfo();
-                info6.PlantName = "玄冰水仙Max";
-                info6.PlantType = 420;
-                listTargetPlant.Items.Add(info6);
+                PlantInfo narcissusMax = new PlantInfo();
+                narcissusMax.PlantName = "玄冰水仙Max";
+                narcissusMax.PlantType = 420;
+                listTargetPlant.Items.Add(narcissusMax);
 
-                PlantInfo info7 = new PlantInfo();
-                info7.PlantName = "极鬼椒王Max";
-                info7.PlantType = 426;
-                listTargetPlant.Items.Add(info7);
+                PlantInfo pepperKingMax = new PlantInfo();
+                pepperKingMax.PlantName = "极鬼椒王Max";
+                pepperKingMax.PlantType = 426;
+                listTargetPlant.Items.Add(pepperKingMax);
 
-                PlantInfo info8 = new PlantInfo();
-                info8.PlantName = "尖刺战车Max";
-                info8.PlantType = 471;
-                listTargetPlant.Items.Add(info8);
+                PlantInfo spikeCarMax = new PlantInfo();
+                spikeCarMax.PlantName = "尖刺战车Max";
+                spikeCarMax.PlantType = 471;
+                listTargetPlant.Items.Add(spikeCarMax);
             }
             else if (LicenseHelper.Instance.IsReg)
             {
-                PlantInfo info11 = new PlantInfo();
-                info11.PlantName = "蝠王榴莲";
-                info11.PlantType = 100;
-                listTargetPlant.Items.Add(info11);
+                PlantInfo durian = new PlantInfo();
+                durian.PlantName = "蝠王榴莲";
+                durian.PlantType = 100;
+                listTargetPlant.Items.Add(durian);
 
-                PlantInfo info18 = new PlantInfo();
-                info18.PlantName = "极悟空+4";
-                info18.PlantType = 341;
-                listTargetPlant.Items.Add(info18);
+                PlantInfo wukongPlus4 = new PlantInfo();
+                wukongPlus4.PlantName = "极悟空+4";
+                wukongPlus4.PlantType = 341;
+                listTargetPlant.Items.Add(wukongPlus4);
             }
           
         }
@@ -166,26 +166,26 @@ namespace Faster.WinPvZ
         {
             // Text that is not a number, or is 0 or less, becomes 0 and leaves btnFindLine
             // disabled.
-            int num = Utility.ToInt32(txtTargetID.Text, 0);
-            if (num > 0)
+            int typeID = Utility.ToInt32(txtTargetID.Text, 0);
+            if (typeID > 0)
             {
-                string plantName = PlantBaike.Instance.GetPlantName(num);
+                string plantName = PlantBaike.Instance.GetPlantName(typeID);
                 // An empty name means the number is unknown. The target is then reset to 0.
                 if (plantName != "")
                 {
                     labelTargetName.Text = plantName;
-                    this.TaregtTypeID = num;
+                    this.TargetTypeID = typeID;
                     btnFindLine.Enabled = true;
                     return;
                 }
             }
-            TaregtTypeID = 0;
+            TargetTypeID = 0;
             btnFindLine.Enabled = false;
         }
 
         private void btnFindLine_Click(object sender, EventArgs e)
         {
-            List<PlantLine> list = PlantBaike.Instance.FindLines(OriginalTypeID, TaregtTypeID);
+            List<PlantLine> list = PlantBaike.Instance.FindLines(OriginalTypeID, TargetTypeID);
             // Routes are ordered by PlantLine.SortByMoney before numbering and display.
             list.Sort(PlantLine.SortByMoney);
 

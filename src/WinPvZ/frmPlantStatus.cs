@@ -173,7 +173,7 @@ namespace Faster.WinPvZ
 				dataGridViewRow.CreateCells(this.dataGridViewPlantStatus);
 				dataGridViewRow.Cells[0].Value = current.PlantName;
 				dataGridViewRow.Cells[1].Value = current.PlantLevel;
-				dataGridViewRow.Cells[2].Value = this.ComputerTimes(current.PhotosynthesisTime);
+				dataGridViewRow.Cells[2].Value = this.ComputeTimes(current.PhotosynthesisTime);
 				dataGridViewRow.Cells[3].Value = this.ComputerPlantLeftPhotosynthesisTime(current);
 				dataGridViewRow.Cells[4].Value = text;
 				dataGridViewRow.Cells[5].Value = this.GetHpBfb(current.PlantHP, current.PlantMaxHP) + "  " + current.PlantHP + "/" + current.PlantMaxHP;
@@ -201,14 +201,14 @@ namespace Faster.WinPvZ
 		/// <summary>
 		/// Example: 135 gives "2小时15分钟". Whole hours drop the minutes, so 120 gives "2小时".
 		/// </summary>
-		private string ComputerTimes(int totalMinutes)
+		private string ComputeTimes(int totalMinutes)
 		{
-			int num = totalMinutes / 60;
-			int num2 = totalMinutes % 60;
-			string text = num + "小时";
-			if (num2 > 0)
+			int hours = totalMinutes / 60;
+			int minutes = totalMinutes % 60;
+			string text = hours + "小时";
+			if (minutes > 0)
 			{
-				text = text + num2 + "分钟";
+				text = text + minutes + "分钟";
 			}
 			return text;
 		}
@@ -325,7 +325,7 @@ namespace Faster.WinPvZ
 			GardenInfo gardenInfo = null;
 			List<FriendInfo> friends = user.Friends;
 			FriendInfo friendInfo = null;
-			bool flag = false;
+			bool allFriends = false;
 			// Auto mode is stopped before planting and restarted after it, whatever the result, for
 			// VIP users with AutoGardenAuto set.
 			if (user.Settings.AutoGardenAuto && user.IsVip)
@@ -336,12 +336,12 @@ namespace Faster.WinPvZ
 			// is tried.
 			if (this.User.Settings.PlantingFriends != null && this.User.Settings.PlantingFriends.Count == 1 && this.User.Settings.PlantingFriends[0].FriendID == -1L)
 			{
-				flag = true;
+				allFriends = true;
 			}
 			for (int i = 0; i < friends.Count; i++)
 			{
 				friendInfo = friends[i];
-				if (flag || (user.Settings.PlantingFriends != null && user.Settings.PlantingFriends.Contains(friendInfo)))
+				if (allFriends || (user.Settings.PlantingFriends != null && user.Settings.PlantingFriends.Contains(friendInfo)))
 				{
 					try
 					{
@@ -419,28 +419,28 @@ namespace Faster.WinPvZ
 			}
 			// The number passed to UseBlood goes with the bottle name. Any index other than 1 or 2
 			// keeps the large bottle.
-			string text = "大血瓶";
-			int num = 15;
+			string bottleName = "大血瓶";
+			int bottleID = 15;
 			if (this.comboBoxBottles.SelectedIndex == 1)
 			{
-				text = "中血瓶";
-				num = 14;
+				bottleName = "中血瓶";
+				bottleID = 14;
 			}
 			else
 			{
 				if (this.comboBoxBottles.SelectedIndex == 2)
 				{
-					text = "小血瓶";
-					num = 13;
+					bottleName = "小血瓶";
+					bottleID = 13;
 				}
 			}
-			if (MessageBox.Show(string.Format("你确定对 {0} 使用 {1}?", this.SelectPlantName, text), "使用血瓶", MessageBoxButtons.OKCancel) != DialogResult.OK)
+			if (MessageBox.Show(string.Format("你确定对 {0} 使用 {1}?", this.SelectPlantName, bottleName), "使用血瓶", MessageBoxButtons.OKCancel) != DialogResult.OK)
 			{
 				return;
 			}
 			HoleHelper holeHelper = new HoleHelper();
 			holeHelper.User = this.User;
-			if (holeHelper.UseBlood(this.User.GetPlantInfo(this.SelectPlantID), num))
+			if (holeHelper.UseBlood(this.User.GetPlantInfo(this.SelectPlantID), bottleID))
 			{
 				MessageBox.Show("使用血瓶成功!");
 				this.RefreshUser();
@@ -514,13 +514,13 @@ namespace Faster.WinPvZ
 				MessageBox.Show("该植物品质已到达魔神!");
 				return;
 			}
-			int num = Utility.ToInt32(this.txtNumber.Text, 0);
-			string text = "无限制的使用品质刷新书";
-			if (num > 0)
+			int maxBooks = Utility.ToInt32(this.txtNumber.Text, 0);
+			string limitText = "无限制的使用品质刷新书";
+			if (maxBooks > 0)
 			{
-				text = "最多使用" + num + "个品质刷新书";
+				limitText = "最多使用" + maxBooks + "个品质刷新书";
 			}
-			if (MessageBox.Show(string.Format("你确定'{2}'提升'{0}[{1}]'的品质?", this.SelectPlantName, this.SelectPlantQualityName, text), "提升品质", MessageBoxButtons.OKCancel) != DialogResult.OK)
+			if (MessageBox.Show(string.Format("你确定'{2}'提升'{0}[{1}]'的品质?", this.SelectPlantName, this.SelectPlantQualityName, limitText), "提升品质", MessageBoxButtons.OKCancel) != DialogResult.OK)
 			{
 				return;
 			}
@@ -528,24 +528,24 @@ namespace Faster.WinPvZ
 			holeHelper.User = this.User;
 			// A count of 0, including unparseable text, becomes int.MaxValue, which makes the
 			// attempts effectively unlimited.
-			if (num == 0)
+			if (maxBooks == 0)
 			{
-				num = 2147483647;
+				maxBooks = int.MaxValue;
 			}
 			PlantInfo plantInfo = new PlantInfo();
 			plantInfo.PlantID = this.SelectPlantID;
 			plantInfo.PlantName = this.SelectPlantName;
 			plantInfo.PlantQuality = this.SelectPlantQualityName;
-			int num2 = 0;
-			bool flag = false;
+			int usedBooks = 0;
+			bool risen = false;
 			try
 			{
-				while (num2 < num)
+				while (usedBooks < maxBooks)
 				{
-					num2++;
+					usedBooks++;
 					if (holeHelper.QualityUp(plantInfo))
 					{
-						flag = true;
+						risen = true;
 						break;
 					}
 				}
@@ -555,7 +555,7 @@ namespace Faster.WinPvZ
 				MessageBox.Show(ex.Message);
 				return;
 			}
-			if (flag)
+			if (risen)
 			{
 				this.SelectPlantQualityName = plantInfo.PlantQuality;
 				this.RefreshUser();
@@ -563,7 +563,7 @@ namespace Faster.WinPvZ
 				MessageBox.Show(string.Concat(new string[]
 				{
 					"花费",
-					num2.ToString(),
+					usedBooks.ToString(),
 					"个品质刷新书,提升品质'",
 					this.SelectPlantName,
 					"[",
@@ -574,7 +574,7 @@ namespace Faster.WinPvZ
 				}));
 				return;
 			}
-			MessageBox.Show("浪费" + num2 + "个品质刷新书,提升品质失败!");
+			MessageBox.Show("浪费" + usedBooks + "个品质刷新书,提升品质失败!");
 		}
 
 		private void btnEvolution_Click(object sender, EventArgs e)
@@ -603,7 +603,7 @@ namespace Faster.WinPvZ
 				return;
 			}
 			// This must mirror the order of listPingZhi.Items, since SelectedIndex indexes it. A
-			// quality not found here leaves num at -1, so any target is allowed.
+			// quality not found here leaves currentIndex at -1, so any target is allowed.
 			string[] array = new string[]
 			{
 				"传说",
@@ -613,64 +613,64 @@ namespace Faster.WinPvZ
 				"至尊",
 				"魔神"
 			};
-			string text = array[this.listPingZhi.SelectedIndex];
+			string targetQuality = array[this.listPingZhi.SelectedIndex];
 			string selectPlantQualityName = this.SelectPlantQualityName;
 			if (this.SelectPlantQualityName == "魔神")
 			{
 				MessageBox.Show("该植物品质已到达魔神!");
 				return;
 			}
-			int num = -1;
+			int currentIndex = -1;
 			for (int i = 0; i < array.Length; i++)
 			{
 				if (array[i] == this.SelectPlantQualityName)
 				{
-					num = i;
+					currentIndex = i;
 				}
 			}
-			if (num >= this.listPingZhi.SelectedIndex)
+			if (currentIndex >= this.listPingZhi.SelectedIndex)
 			{
-				MessageBox.Show("该植物品质已经达到或超过 " + text + " 了!");
+				MessageBox.Show("该植物品质已经达到或超过 " + targetQuality + " 了!");
 				return;
 			}
-			int num2 = Utility.ToInt32(this.txtNumber.Text, 0);
-			string text2 = "无限制的使用品质刷新书";
-			if (num2 > 0)
+			int maxBooks = Utility.ToInt32(this.txtNumber.Text, 0);
+			string limitText = "无限制的使用品质刷新书";
+			if (maxBooks > 0)
 			{
-				text2 = "最多使用" + num2 + "个品质刷新书";
+				limitText = "最多使用" + maxBooks + "个品质刷新书";
 			}
 			if (MessageBox.Show(string.Format("你确定'{2}'提升'{0}[{1}]'的品质到{3}?", new object[]
 			{
 				this.SelectPlantName,
 				this.SelectPlantQualityName,
-				text2,
-				text
+				limitText,
+				targetQuality
 			}), "提升品质", MessageBoxButtons.OKCancel) != DialogResult.OK)
 			{
 				return;
 			}
 			HoleHelper holeHelper = new HoleHelper();
 			holeHelper.User = this.User;
-			if (num2 == 0)
+			if (maxBooks == 0)
 			{
-				num2 = 2147483647;
+				maxBooks = int.MaxValue;
 			}
 			PlantInfo plantInfo = new PlantInfo();
 			plantInfo.PlantID = this.SelectPlantID;
 			plantInfo.PlantName = this.SelectPlantName;
 			plantInfo.PlantQuality = this.SelectPlantQualityName;
-			int num3 = 0;
-			bool flag = false;
+			int usedBooks = 0;
+			bool reached = false;
 			try
 			{
-				while (num3 < num2)
+				while (usedBooks < maxBooks)
 				{
-					num3++;
+					usedBooks++;
 					// Only reaching exactly the chosen tier ends the loop. A rise to some other
 					// tier keeps using books.
-					if (holeHelper.QualityUp(plantInfo) && plantInfo.PlantQuality == text)
+					if (holeHelper.QualityUp(plantInfo) && plantInfo.PlantQuality == targetQuality)
 					{
-						flag = true;
+						reached = true;
 						break;
 					}
 				}
@@ -680,7 +680,7 @@ namespace Faster.WinPvZ
 				MessageBox.Show(ex.Message);
 				return;
 			}
-			if (flag)
+			if (reached)
 			{
 				this.SelectPlantQualityName = plantInfo.PlantQuality;
 				this.RefreshUser();
@@ -688,7 +688,7 @@ namespace Faster.WinPvZ
 				MessageBox.Show(string.Concat(new object[]
 				{
 					"花费",
-					num3,
+					usedBooks,
 					"个品质刷新书,提升品质'",
 					this.SelectPlantName,
 					"[",
@@ -699,7 +699,7 @@ namespace Faster.WinPvZ
 				}), "一本到?");
 				return;
 			}
-			MessageBox.Show("浪费" + num3 + "个品质刷新书,提升品质失败!");
+			MessageBox.Show("浪费" + usedBooks + "个品质刷新书,提升品质失败!");
 		}
 
 		private void btnEat_Click(object sender, EventArgs e)
@@ -719,39 +719,38 @@ namespace Faster.WinPvZ
 			this.EatCount = 0;
 			this.EatSucessCount = 0;
 			List<EatInfo> list = new List<EatInfo>();
-			List<Thread> list2 = new List<Thread>();
+			List<Thread> threads = new List<Thread>();
 			string[] array = this.txtEat.Text.Trim().Split(new string[]
 			{
 				","
 			}, StringSplitOptions.RemoveEmptyEntries);
-			int num = 0;
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			int index = 0;
+			for (int i = 0; i < array.Length; i++)
 			{
 				// Entries that parse to 0 are skipped, and Index counts only the accepted entries,
 				// so the stagger has no gaps.
-				int num2 = Utility.ToInt32(array2[i], 0);
-				if (num2 != 0)
+				int eaterID = Utility.ToInt32(array[i], 0);
+				if (eaterID != 0)
 				{
 					EatInfo eatInfo = new EatInfo
 					{
 						User = this.User,
 						Fooder = this.SelectPlantID,
-						Eater = num2,
+						Eater = eaterID,
 						Number = 1,
 						TypeID = 445,
-						Index = num
+						Index = index
 					};
 					Thread thread = new Thread(new ParameterizedThreadStart(this.Working));
 					list.Add(eatInfo);
-					list2.Add(thread);
-					num++;
+					threads.Add(thread);
+					index++;
 				}
 			}
 			this.EatTotal = list.Count;
-			for (int j = 0; j < list2.Count; j++)
+			for (int j = 0; j < threads.Count; j++)
 			{
-				list2[j].Start(list[j]);
+				threads[j].Start(list[j]);
 			}
 		}
 

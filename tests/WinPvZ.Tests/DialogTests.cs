@@ -150,7 +150,7 @@ namespace WinPvZ.Tests
                 form.Close();
             }).On<frmEvolution>(form =>
             {
-                original = Dialogs.Find<Label>(form, "lableOriginalName").Text;
+                original = Dialogs.Find<Label>(form, "labelOriginalName").Text;
                 targets = Dialogs.Find<ComboBox>(form, "listTargetPlant").Items.Count;
                 form.Close();
             }));
