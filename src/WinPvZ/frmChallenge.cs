@@ -28,7 +28,7 @@ namespace Faster.WinPvZ
 
 		private CheckBox checkBoxChallengeTime;
 
-		private TextBox txtChanllengeTime;
+		private TextBox txtChallengeTime;
 
 		private UserInfo m_user;
 
@@ -60,7 +60,7 @@ namespace Faster.WinPvZ
 			checkBoxUserChallengeBook.Checked = User.Settings.AutoChallengeBook;
 			txtChallengeNumber.Text = User.Settings.ChallengeTotalNumber.ToString();
 			checkBoxChallengeTime.Checked = User.Settings.EnableChallengeTime;
-			txtChanllengeTime.Text = getUserTime(User.Settings.ChallengeTime);
+			txtChallengeTime.Text = getUserTime(User.Settings.ChallengeTime);
 			// Unregistered copies always have the challenge limit on and cannot turn it off.
 			if (!LicenseHelper.Instance.IsReg)
 			{
@@ -89,7 +89,7 @@ namespace Faster.WinPvZ
 			// The current total is the fallback, so unreadable text keeps the previous limit.
 			User.Settings.ChallengeTotalNumber = Utility.ToInt32(txtChallengeNumber.Text.Trim(), User.Settings.ChallengeTotalNumber);
 			User.Settings.EnableChallengeTime = checkBoxChallengeTime.Checked;
-			User.Settings.ChallengeTime = setUserTime(User.Settings.ChallengeTime, txtChanllengeTime.Text);
+			User.Settings.ChallengeTime = setUserTime(User.Settings.ChallengeTime, txtChallengeTime.Text);
 			// The cap is checked after parsing, so a typed 10 is stored as 4.
 			if (!LicenseHelper.Instance.IsReg && User.Settings.ChallengeTotalNumber > 4)
 			{
@@ -152,7 +152,7 @@ namespace Faster.WinPvZ
 			checkBoxUserChallengeBook = new System.Windows.Forms.CheckBox();
 			label1 = new System.Windows.Forms.Label();
 			checkBoxChallengeTime = new System.Windows.Forms.CheckBox();
-			txtChanllengeTime = new System.Windows.Forms.TextBox();
+			txtChallengeTime = new System.Windows.Forms.TextBox();
 			SuspendLayout();
 			radioButtonUP.AutoSize = true;
 			radioButtonUP.Location = new System.Drawing.Point(19, 10);
@@ -213,15 +213,15 @@ namespace Faster.WinPvZ
 			checkBoxChallengeTime.TabIndex = 10;
 			checkBoxChallengeTime.Text = "启用开始挑战时间设置";
 			checkBoxChallengeTime.UseVisualStyleBackColor = true;
-			txtChanllengeTime.Location = new System.Drawing.Point(207, 237);
-			txtChanllengeTime.Name = "txtChanllengeTime";
-			txtChanllengeTime.Size = new System.Drawing.Size(100, 22);
-			txtChanllengeTime.TabIndex = 11;
-			txtChanllengeTime.Text = "3:45";
+			txtChallengeTime.Location = new System.Drawing.Point(207, 237);
+			txtChallengeTime.Name = "txtChallengeTime";
+			txtChallengeTime.Size = new System.Drawing.Size(100, 22);
+			txtChallengeTime.TabIndex = 11;
+			txtChallengeTime.Text = "3:45";
 			base.AutoScaleDimensions = new System.Drawing.SizeF(8f, 16f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(581, 313);
-			base.Controls.Add(txtChanllengeTime);
+			base.Controls.Add(txtChallengeTime);
 			base.Controls.Add(checkBoxChallengeTime);
 			base.Controls.Add(label1);
 			base.Controls.Add(checkBoxUserChallengeBook);

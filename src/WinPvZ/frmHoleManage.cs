@@ -75,23 +75,23 @@ namespace Faster.WinPvZ
         /// <summary>
         /// 时间转换
         /// </summary>
-        /// <param name="b"></param>
+        /// <param name="time"></param>
         /// <returns></returns>
-        private string ReTimetoString(int b)
+        private string ReTimetoString(int time)
         {
-            if (b < 1)
+            if (time < 1)
             {
                 return "已好";//完成了
             }
-            b = b / 60;
+            time = time / 60;
 
-            int b1 = b / 60;
-            int b2 = b % 60;
+            int hours = time / 60;
+            int minutes = time % 60;
 
-            string jt = "剩余" + b1.ToString() + "小时";
-            if (b2 > 0)
+            string jt = "剩余" + hours.ToString() + "小时";
+            if (minutes > 0)
             {
-                jt += b2.ToString() + "分钟";
+                jt += minutes.ToString() + "分钟";
             }
             return jt;
         }

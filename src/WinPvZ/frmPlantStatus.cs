@@ -16,7 +16,7 @@ namespace Faster.WinPvZ
 
 		public int EatTotal;
 
-		public int EatSucessCount;
+		public int EatSuccessCount;
 
 		private IContainer components;
 
@@ -717,7 +717,7 @@ namespace Faster.WinPvZ
 				return;
 			}
 			this.EatCount = 0;
-			this.EatSucessCount = 0;
+			this.EatSuccessCount = 0;
 			List<EatInfo> list = new List<EatInfo>();
 			List<Thread> threads = new List<Thread>();
 			string[] array = this.txtEat.Text.Trim().Split(new string[]
@@ -792,11 +792,11 @@ namespace Faster.WinPvZ
 			this.EatCount++;
 			if (isSuccess)
 			{
-				this.EatSucessCount++;
+				this.EatSuccessCount++;
 			}
 			if (this.EatTotal == this.EatCount)
 			{
-				MessageBox.Show(string.Format("合成{0}次,成功{1}次", this.EatTotal, this.EatSucessCount), "植物合成");
+				MessageBox.Show(string.Format("合成{0}次,成功{1}次", this.EatTotal, this.EatSuccessCount), "植物合成");
 			}
 		}
 

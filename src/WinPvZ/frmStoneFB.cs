@@ -281,7 +281,7 @@ namespace Faster.WinPvZ
             }
         }
 
-        private void FlushCurrentCaveSeting()
+        private void FlushCurrentCaveSetting()
         {
             if (CurrentCaveSetting != null)
             {
@@ -375,7 +375,7 @@ namespace Faster.WinPvZ
             {
                 // Flush before CurrentCaveSetting is reassigned, so edits still in the controls go
                 // into the setting that was shown, not the newly selected one.
-                FlushCurrentCaveSeting();
+                FlushCurrentCaveSetting();
             }
 
             StoneCaveSetting selectCaveInfo = listDuplicate.SelectedItem as StoneCaveSetting;
@@ -454,7 +454,7 @@ namespace Faster.WinPvZ
             #region 窗体关闭事件
             // Must run first, or edits to the open setting made since the last selection change
             // are lost.
-            FlushCurrentCaveSeting();
+            FlushCurrentCaveSetting();
 
             ListBox.ObjectCollection col = listDuplicate.Items;
 

@@ -101,7 +101,7 @@ namespace WinPvZ.Tests
             {
                 enabled = Dialogs.Find<CheckBox>(form, "checkBoxChallengeNumber").Enabled;
                 Dialogs.Find<TextBox>(form, "txtChallengeNumber").Text = "10";
-                Dialogs.Find<TextBox>(form, "txtChanllengeTime").Text = "25:00";
+                Dialogs.Find<TextBox>(form, "txtChallengeTime").Text = "25:00";
                 form.Close();
             }));
             Assert.False(enabled);
