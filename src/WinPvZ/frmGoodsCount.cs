@@ -49,7 +49,6 @@ namespace Faster.WinPvZ
             List<Faster.Entity.PropsInfo> goods = GoodsCounter.Instance.GetGoods(this.User, fromType);
             // Clearing first keeps a filter switch from appending to the previous list.
             this.dataGridViewList.Rows.Clear();
-            DataGridViewRow rowToAdd;
             DataGridViewRow newRow;
             foreach (Faster.Entity.PropsInfo props in goods)
             {
@@ -57,13 +56,11 @@ namespace Faster.WinPvZ
                 // Building cells from the grid gives one cell per column; only name and quantity
                 // are filled, leaving the hidden source column empty.
                 newRow.CreateCells(this.dataGridViewList, new object[0]);
-                DataGridViewRow row = newRow;
                 object[] values = new object[2];
                 values[0] = PropsBaike.Instance.GetPropName(props.ID);
                 values[1] = props.Number;
-                row.SetValues(values);
-                rowToAdd = newRow;
-                this.dataGridViewList.Rows.Add(rowToAdd);
+                newRow.SetValues(values);
+                this.dataGridViewList.Rows.Add(newRow);
             }
         }
 

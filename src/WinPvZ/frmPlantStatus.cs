@@ -157,28 +157,28 @@ namespace Faster.WinPvZ
 		private void RenderPlantView()
 		{
 			this.dataGridViewPlantStatus.Rows.Clear();
-			string text = "";
-			foreach (PlantInfo current in this.User.Plants)
+			string location = "";
+			foreach (PlantInfo plant in this.User.Plants)
 			{
-				if (current.StayAt == this.User.UserID)
+				if (plant.StayAt == this.User.UserID)
 				{
-					text = "{自己}";
+					location = "{自己}";
 				}
 				else
 				{
-					FriendInfo friendInfo = this.User.GetFriendInfo(current.StayAt);
-					text = ((friendInfo == null) ? "" : friendInfo.ToString());
+					FriendInfo friendInfo = this.User.GetFriendInfo(plant.StayAt);
+					location = ((friendInfo == null) ? "" : friendInfo.ToString());
 				}
 				DataGridViewRow dataGridViewRow = new DataGridViewRow();
 				dataGridViewRow.CreateCells(this.dataGridViewPlantStatus);
-				dataGridViewRow.Cells[0].Value = current.PlantName;
-				dataGridViewRow.Cells[1].Value = current.PlantLevel;
-				dataGridViewRow.Cells[2].Value = this.ComputeTimes(current.PhotosynthesisTime);
-				dataGridViewRow.Cells[3].Value = this.ComputerPlantLeftPhotosynthesisTime(current);
-				dataGridViewRow.Cells[4].Value = text;
-				dataGridViewRow.Cells[5].Value = this.GetHpBfb(current.PlantHP, current.PlantMaxHP) + "  " + current.PlantHP + "/" + current.PlantMaxHP;
-				dataGridViewRow.Cells[6].Value = current.PlantQuality;
-				dataGridViewRow.Cells[7].Value = current.PlantID;
+				dataGridViewRow.Cells[0].Value = plant.PlantName;
+				dataGridViewRow.Cells[1].Value = plant.PlantLevel;
+				dataGridViewRow.Cells[2].Value = this.ComputeTimes(plant.PhotosynthesisTime);
+				dataGridViewRow.Cells[3].Value = this.ComputePlantLeftPhotosynthesisTime(plant);
+				dataGridViewRow.Cells[4].Value = location;
+				dataGridViewRow.Cells[5].Value = this.GetHpBfb(plant.PlantHP, plant.PlantMaxHP) + "  " + plant.PlantHP + "/" + plant.PlantMaxHP;
+				dataGridViewRow.Cells[6].Value = plant.PlantQuality;
+				dataGridViewRow.Cells[7].Value = plant.PlantID;
 				this.dataGridViewPlantStatus.Rows.Add(dataGridViewRow);
 			}
 		}
@@ -213,7 +213,7 @@ namespace Faster.WinPvZ
 			return text;
 		}
 
-		private string ComputerPlantLeftPhotosynthesisTime(PlantInfo p)
+		private string ComputePlantLeftPhotosynthesisTime(PlantInfo p)
 		{
 			// A StayAt below 1 means the plant is not placed anywhere, so the cell is blank.
 			if (p.StayAt < 1L)
